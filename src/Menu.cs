@@ -217,6 +217,7 @@ public class Menu : MonoBehaviour
          }
       }
 
+      int lan = PlayerPrefs.GetInt("Lan:");
       // First choice from the picker: Rus stores 1, Eng stores 2, and Lang[0] is hidden.
       if (CnControls.CnInputManager.GetButtonDown("Rus") && PlayerPrefs.GetInt("Lan:") == 0)
       {
@@ -235,16 +236,15 @@ public class Menu : MonoBehaviour
 
 
       // Once a language is set, either button starts a 0.2 s delay and then swaps to the other
-      // language; the changing flag blocks a second press from restarting it. The Lan: check runs
-      // after the block above, so the first-choice press already sees a nonzero value and also
-      // starts this swap.
-      if (CnControls.CnInputManager.GetButtonDown("Rus") && PlayerPrefs.GetInt("Lan:") != 0 && !changing)
+      // language; the changing flag blocks a second press from restarting it. lan is read before
+      // the block above, so the first-choice press does not also start this swap.
+      if (CnControls.CnInputManager.GetButtonDown("Rus") && lan != 0 && !changing)
       {
          changings = 0.2f;
          chang = 1;
          changing = true;
       }
-      if (CnControls.CnInputManager.GetButtonDown("Eng") && PlayerPrefs.GetInt("Lan:") != 0 && !changing)
+      if (CnControls.CnInputManager.GetButtonDown("Eng") && lan != 0 && !changing)
       {
          changings = 0.2f;
          chang = 2;
