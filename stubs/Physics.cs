@@ -234,21 +234,23 @@ namespace UnityEngine
       internal static void Simulate()
       {
          var live = LiveColliders();
+         var solids = live.Where(c => !c.isTrigger).Select(c => (c, c.WorldBounds)).ToList();
          foreach (var rb in Engine.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody>()).Where(r => r != null).ToList())
          {
             rb.impact = Vector3.zero;
-            if (!rb.isKinematic) MoveBody(rb, live);
+            if (!rb.isKinematic) MoveBody(rb, solids);
          }
 
+         var boxes = live.Select(c => c.WorldBounds).ToArray();
+         var moving = live.Select(Moving).ToArray();
          var seen = new HashSet<(Collider, Collider)>();
          for (int i = 0; i < live.Count; i++)
             for (int j = i + 1; j < live.Count; j++)
             {
                Collider a = live[i], b = live[j];
-               if (a.gameObject == b.gameObject) continue;
+               if (a.gameObject == b.gameObject || !boxes[i].Intersects(boxes[j])) continue;
                bool trigger = a.isTrigger || b.isTrigger;
-               if (!trigger && (!(Moving(a) || Moving(b)) || a.transform.root == b.transform.root)) continue;
-               if (!a.WorldBounds.Intersects(b.WorldBounds)) continue;
+               if (!trigger && (!(moving[i] || moving[j]) || a.transform.root == b.transform.root)) continue;
                var key = a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a);
                seen.Add(key);
                if (contacts.ContainsKey(key)) continue;
@@ -294,27 +296,30 @@ namespace UnityEngine
 
       // Gravity and velocity move the body in small steps; it stops where it first meets a solid
       // collider of another object, or the ground.
-      static void MoveBody(Rigidbody rb, List<Collider> live)
+      static void MoveBody(Rigidbody rb, List<(Collider c, Bounds b)> allSolids)
       {
          if (rb.useGravity) rb.velocity += gravity * Time.fixedDeltaTime;
          var own = rb.gameObject.components.OfType<Collider>().Where(c => c.Live).ToList();
          Transform root = rb.transform.root;
-         var solids = live.Where(c => !c.isTrigger && c.transform.root != root).ToList();
+         var solids = allSolids.Where(s => s.c.transform.root != root).ToList();
          Vector3 move = rb.velocity * Time.fixedDeltaTime;
          float size = own.Count == 0 ? 1 : own.Min(c => { var b = c.WorldBounds; var e = b.max - b.min; return Math.Min(e.x, Math.Min(e.y, e.z)); });
          int steps = Math.Min(32, Math.Max(1, (int)Math.Ceiling(move.magnitude / Math.Max(size / 2, 1e-3f))));
-         bool solidOwn = own.Any(c => !c.isTrigger);
-         var before = new HashSet<Collider>(solidOwn ? solids.Where(s => own.Any(o => o.WorldBounds.Intersects(s.WorldBounds))) : Enumerable.Empty<Collider>());
-         for (int i = 0; i < steps; i++)
+         var body = own.Where(c => !c.isTrigger).ToList();
+         bool Touches(Bounds s) => body.Any(o => o.WorldBounds.Intersects(s));
+         // Solids it already overlaps don't stop it, so a body can leave what it starts in.
+         var before = new HashSet<Collider>(solids.Where(s => Touches(s.b)).Select(s => s.c));
+         for (int i = 0; i < steps && body.Count > 0; i++)
          {
             rb.transform.position += move / steps;
-            if (solidOwn && solids.Any(s => !before.Contains(s) && own.Any(o => !o.isTrigger && o.WorldBounds.Intersects(s.WorldBounds))))
+            if (solids.Any(s => !before.Contains(s.c) && Touches(s.b)))
             {
                rb.impact = rb.velocity;
                rb.velocity = Vector3.zero;
                break;
             }
          }
+         if (body.Count == 0) rb.transform.position += move;
          float bottom = own.Count == 0 ? rb.transform.position.y : own.Min(c => c.WorldBounds.min.y);
          if (bottom < 0)
          {
