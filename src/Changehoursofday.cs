@@ -159,13 +159,11 @@ public class Changehoursofday : MonoBehaviour
                     mat.SetTexture("_DownTex2", skyboxes[17]);
                     directionalLight.gameObject.GetComponent<Light>().intensity = 1;
                 }
-                // Blend is sent before currentmat changes, so 0.6 is only applied by the next
-                // band's logic.
                 if ((h >= 5 && currentmat != 0.6f) || (h >= 5 && first))
                 {
+                    currentmat = 0.6f;
                     mat.SetFloat("_Blend", currentmat);
                     RenderSettings.skybox = mat;
-                    currentmat = 0.6f;
                 }
             }
 
@@ -301,23 +299,21 @@ public class Changehoursofday : MonoBehaviour
                 }
                 if ((h >= 21 && currentmat != 0.5f) || (h >= 21 && first))
                 {
+                    currentmat = 0.5f;
                     mat.SetFloat("_Blend", currentmat);
                     RenderSettings.skybox = mat;
-                    currentmat = 0.5f;
                 }
             }
 
             //godina 22-24
             if (h > 22 && h <= 24)
             {
-                // Blend is applied before currentmat becomes 0.8, so the first frame here uses the
-                // previous value.
                 if ((h < 23 && currentmat != 0.8f) || h < 23 && first)
                 {
                     directionalLight.gameObject.GetComponent<Light>().intensity = 0;
+                    currentmat = 0.8f;
                     mat.SetFloat("_Blend", currentmat);
                     RenderSettings.skybox = mat;
-                    currentmat = 0.8f;
                 }
                 if ((h >= 23 && currentmat != 1) || (h >= 23 && first))
                 {
