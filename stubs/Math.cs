@@ -125,7 +125,7 @@ namespace UnityEngine
          return n < 1e-12f ? identity : new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
       }
 
-      static Quaternion Normalize(Quaternion q)
+      public static Quaternion Normalize(Quaternion q)
       {
          float m = (float)Math.Sqrt(Dot(q, q));
          return m < 1e-12f ? identity : new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);

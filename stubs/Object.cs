@@ -114,7 +114,10 @@ namespace UnityEngine
       Transform parentT;
       internal readonly List<Transform> children = new List<Transform>();
       public Vector3 localPosition;
-      public Quaternion localRotation = Quaternion.identity;
+      Quaternion localRot = Quaternion.identity;
+
+      /// <summary>Kept normalized, as Unity's Transform keeps the raw quaternions scripts build.</summary>
+      public Quaternion localRotation { get => localRot; set => localRot = Quaternion.Normalize(value); }
 
       public Transform parent
       {
