@@ -63,6 +63,7 @@ public class Podorojnik : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		if(ison&&CnInputManager.GetButtonDown("Podbor"))sobrin=true;
 		if(sobrin){
 			if(player.tag=="Player"){
 				if(ison){

@@ -17,7 +17,7 @@ public class gg_anim : MonoBehaviour
    public int Exp;
    public int fvz;
    public bool horse;
-   public float HP;
+   public float HP = 1;
    public bool hpri;
    public bool hud;
    public Predmet[] list;
@@ -54,7 +54,6 @@ public class gg_anim : MonoBehaviour
       if (animator == null) animator = GetComponent<Animator>();
       if (cc == null) cc = GetComponent<CharacterController>();
       // A continued slot brings back its HP; every other loader reads Najato: first, then Najato1:.
-      HP = 1;
       if (PlayerPrefs.GetInt("Najato:") == 1) HP = PlayerPrefs.GetFloat("HP:");
       if (PlayerPrefs.GetInt("Najato1:") == 1) HP = PlayerPrefs.GetFloat("HP1:");
    }
@@ -88,15 +87,18 @@ public class gg_anim : MonoBehaviour
          }
       }
 
-      if (mertv || horse || padau || !cc.enabled) return;
-      if (CnInputManager.GetButtonDown("Uskoren")) uskor = uskor == 1 ? 0 : 1;
-      moveVector = new Vector3(CnInputManager.GetAxis("Horizontal"), 0, CnInputManager.GetAxis("Vertical"));
+      if (!mertv && !horse && !padau && cc.enabled)
+      {
+         if (CnInputManager.GetButtonDown("Uskoren")) uskor = uskor == 1 ? 0 : 1;
+         moveVector = new Vector3(CnInputManager.GetAxis("Horizontal"), 0, CnInputManager.GetAxis("Vertical"));
+         animator.SetFloat("Speed", moveVector.z, 0.1f, Time.deltaTime);
+         animator.SetFloat("Direction", moveVector.x, 0.1f, Time.deltaTime);
+         // Walks along the camera's heading; uskor 1 runs at twice the speed.
+         Quaternion heading = Quaternion.Euler(0, Cam.transform.eulerAngles.y, 0);
+         cc.Move(heading * moveVector * speed * (uskor == 1 ? 2 : 1) * Time.deltaTime);
+      }
+      // The horse zeroes moveVector on its rider, so a mounted player stops counting as moving.
       dvig = moveVector != Vector3.zero ? 1 : 0;
-      animator.SetFloat("Speed", moveVector.z, 0.1f, Time.deltaTime);
-      animator.SetFloat("Direction", moveVector.x, 0.1f, Time.deltaTime);
-      // Walks along the camera's heading; uskor 1 runs at twice the speed.
-      Quaternion heading = Quaternion.Euler(0, Cam.transform.eulerAngles.y, 0);
-      cc.Move(heading * moveVector * speed * (uskor == 1 ? 2 : 1) * Time.deltaTime);
    }
 
    void LateUpdate()
