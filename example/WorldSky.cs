@@ -53,8 +53,8 @@ public static partial class WorldScene
       terrain.Add<Terrain>();
       terrain.Add<dlyazemli>();
 
-      var water = Make.Obj("Water", null, 0, 0, -30);
-      water.Add<MeshFilter>().sharedMesh = Grid("Water", 5, 0);
+      var water = Make.Obj("Lake", null, 0, 0, -30);
+      water.Add<MeshFilter>().sharedMesh = Grid("Lake", 5, 0);
       var wobble = water.Add<RadiyWater>();
       wobble.min = -1;
       wobble.max = 1;

@@ -11,6 +11,7 @@ public class PlayerTests
    static void World(params (string, object)[] prefs)
    {
       Play.Scene(1, prefs);
+      Play.Get<SmoothFollow>("Camera").enabled = false;
       Play.Frames(1);
    }
 

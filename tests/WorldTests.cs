@@ -149,11 +149,11 @@ public class WorldTests
    public void W23_WaterWobblesAndRestoresAndOnlyAFastHitDents()
    {
       Play.Scene(1);
-      Mesh water = Play.Get<MeshFilter>("Water").sharedMesh;
+      Mesh water = Play.Get<MeshFilter>("Lake").sharedMesh;
       var flat = water.vertices;
       Play.Frames(2);
       Assert.NotEqual(flat, water.vertices);
-      Play.Get<RadiyWater>("Water").iswork = true;
+      Play.Get<RadiyWater>("Lake").iswork = true;
       Play.Frames(1);
       Assert.Equal(flat, water.vertices);
 
