@@ -13,7 +13,7 @@ public class Stoyat : MonoBehaviour
   {
       for(int i=0;i<ssd.Count;i++)
       {
-          if(ssd[i].activeInHierarchy==false||ssd[i].gameObject!=transform.parent||ssd[i].name!="arrow(Clone)")
+          if(ssd[i].activeInHierarchy==false||ssd[i].gameObject==transform.parent.gameObject||ssd[i].name=="arrow(Clone)")
           {
               ssd.Remove(ssd[i]);
           }
@@ -32,7 +32,7 @@ public class Stoyat : MonoBehaviour
   {
       if(other.gameObject.layer==10||other.gameObject.layer==12||other.gameObject.layer==13||other.gameObject.layer==14)
       {
-          if(other.gameObject!=transform.parent&&other.name!="arrow(Clone)")
+          if(other.gameObject!=transform.parent.gameObject&&other.name!="arrow(Clone)")
           {
               // Checks the first collider of each type on the entering object, not only the one
               // that fired. An object with several matching types is added once per type.
