@@ -1,7 +1,8 @@
 // Stand-in for Unity's physics (UnityEngine.Collider and its kinds, Rigidbody, CharacterController,
 // CharacterJoint, Physics, Collision, RaycastHit), kept plain: every collider is an axis-aligned box
-// around its shape, the ground is flat at y = 0, bodies fall with gravity and stop where they meet a
-// solid collider, and trigger and collision messages go to the scripts of both objects.
+// around its shape (a ray meets a BoxCollider as turned), the ground is flat at y = 0, bodies fall
+// with gravity and stop where they meet a solid collider, and trigger and collision messages go to the
+// scripts of both objects.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -69,6 +70,14 @@ namespace UnityEngine
       public bool isTrigger;
       internal bool Live => enabled && !destroyed && gameObject.activeInHierarchy;
       internal virtual Bounds WorldBounds => Bounds.Around(transform, Vector3.zero, Vector3.one / 2);
+
+      internal virtual bool RayHit(Vector3 origin, Vector3 d, out float dist, out Vector3 normal)
+      {
+         Bounds b = WorldBounds;
+         normal = Vector3.zero;
+         dist = 0;
+         return !b.Contains(origin) && b.IntersectRay(origin, d, out dist, out normal);
+      }
    }
 
    public class BoxCollider : Collider
@@ -76,6 +85,19 @@ namespace UnityEngine
       public Vector3 center;
       public Vector3 size = Vector3.one;
       internal override Bounds WorldBounds => Bounds.Around(transform, center, size / 2);
+
+      // A ray meets the box as turned, so a sloped box gives a sloped normal.
+      internal override bool RayHit(Vector3 origin, Vector3 d, out float dist, out Vector3 normal)
+      {
+         Quaternion r = transform.rotation, inv = Quaternion.Inverse(r);
+         var b = new Bounds(center - size / 2, center + size / 2);
+         Vector3 o = inv * (origin - transform.position);
+         normal = Vector3.zero;
+         dist = 0;
+         bool hit = !b.Contains(o) && b.IntersectRay(o, inv * d, out dist, out normal);
+         normal = r * normal;
+         return hit;
+      }
    }
 
    public class SphereCollider : Collider
@@ -202,8 +224,7 @@ namespace UnityEngine
          foreach (var c in LiveColliders())
          {
             if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
-            Bounds b = c.WorldBounds;
-            if (b.Contains(origin) || !b.IntersectRay(origin, d, out float t, out Vector3 n) || t > best) continue;
+            if (!c.RayHit(origin, d, out float t, out Vector3 n) || t > best) continue;
             best = t;
             found = true;
             hitInfo = new RaycastHit { collider = c, point = origin + d * t, normal = n, distance = t };
