@@ -716,9 +716,9 @@ public class II_BANDIT : MonoBehaviour
             {
                 animator.SetTrigger("Run");
             }
-            // The checks only partly guard against a null knight. The inner line reads knight
-            // without a null check, so a gons flag must never be 1 while knight is null.
-            if ((cub3.gons == 1 && knight != null && dist >= 1 && vvod == false && pregradas == false && vragi == -1 && knight.GetComponent<II_RICAR>().mertv1 == 0) || (cub3.gons == 1 && dist >= 1 && vvod == false && pregradas == false && vragi == 1) || (cub6.gons == 1 && dist >= 1 && vvod == false && pregradas == false && vragi == -1) || (cub6.gons == 1 && dist >= 1 && vvod == false && pregradas == false && vragi == 1 && knight.GetComponent<II_RICAR>().mertv1 == 0))
+            // Penie copies knight from the eye only every 0.2 s, so the idle clauses test it first.
+            // The vragi == 1 clauses and the inner line read knight as the tracked knight.
+            if ((cub3.gons == 1 && knight != null && dist >= 1 && vvod == false && pregradas == false && vragi == -1 && knight.GetComponent<II_RICAR>().mertv1 == 0) || (cub3.gons == 1 && dist >= 1 && vvod == false && pregradas == false && vragi == 1) || (cub6.gons == 1 && knight != null && dist >= 1 && vvod == false && pregradas == false && vragi == -1) || (cub6.gons == 1 && dist >= 1 && vvod == false && pregradas == false && vragi == 1 && knight.GetComponent<II_RICAR>().mertv1 == 0))
             {
                 if (knight.GetComponent<II_RICAR>().mertv1 == 0)
                 {

@@ -683,7 +683,7 @@ public class II_LUCHNIK : MonoBehaviour
 			}
 			if ((double)this.dist <= 20.0 && this.ujes == 0 && (double)this.dist > 5.0)
 			{
-				if (this.cub3.gons == 1 && !this.pregrada && (!this.vvod && this.knight != null) && (!this.bejit && this.knight.GetComponent<II_RICAR>().mertv1 == 0) || this.cub7.gons == 1 && this.knight != null && (!this.pregrada && !this.vvod && !this.bejit && this.knight.GetComponent<II_RICAR>().mertv1 == 0))
+				if (this.cub3.gons == 1 && !this.pregradas && (!this.vvod && this.knight != null) && (!this.bejit && this.knight.GetComponent<II_RICAR>().mertv1 == 0) || this.cub7.gons == 1 && this.knight != null && (!this.pregradas && !this.vvod && !this.bejit && this.knight.GetComponent<II_RICAR>().mertv1 == 0))
 				{
 					if (this.vragi == 1 && !this.ide && !this.reset)
 					{
@@ -824,6 +824,7 @@ public class II_LUCHNIK : MonoBehaviour
 			this.zan1 = true;
 			this.zan = true;
 			this.neytral = false;
+			this.vragi = 0;
 			this.source.Stop();
 			this.source.PlayOneShot(this.audio[0], 0.15f);
 		}

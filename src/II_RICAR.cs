@@ -378,7 +378,7 @@ public class II_RICAR : MonoBehaviour {
 							bejit = true;
 						}
 						if(vragi == 1 && bandit != null && bandit.GetComponent<Bandos> ().Luchnik == false && bandit.GetComponent<II_BANDIT> ().mertv == 0 ||
-						   vragi == 1 && bandit != null && bandit.GetComponent<Bandos> ().Luchnik == true && bandit.GetComponent<II_LUCHNIK> ().mertv != 0){
+						   vragi == 1 && bandit != null && bandit.GetComponent<Bandos> ().Luchnik == true && bandit.GetComponent<II_LUCHNIK> ().mertv == 0){
 							nav.speed = 0.3f;
 							animator.SetTrigger("Run");
 							poter.SetActive(true);
@@ -413,7 +413,7 @@ public class II_RICAR : MonoBehaviour {
 							Instantiate (poter,player.transform.position,player.transform.rotation);
 						}
 						if(vragi == 1 && bandit != null && bandit.GetComponent<Bandos> ().Luchnik == false && bandit.GetComponent<II_BANDIT> ().mertv == 0 ||
-						   vragi == 1 && bandit != null && bandit.GetComponent<Bandos> ().Luchnik == true && bandit.GetComponent<II_LUCHNIK> ().mertv != 0){
+						   vragi == 1 && bandit != null && bandit.GetComponent<Bandos> ().Luchnik == true && bandit.GetComponent<II_LUCHNIK> ().mertv == 0){
 							nav.speed = 0.4f;
 							animator.SetTrigger("Run");
 							poter.SetActive(true);
@@ -594,8 +594,8 @@ public class II_RICAR : MonoBehaviour {
 			
 			if(cub3.gons == 0 && vvod == false && cube3.activeInHierarchy == true && bandit != null && bandit.GetComponent<Bandos>().Luchnik == false && bandit.GetComponent<II_BANDIT>().mertv == 0 ||
 			   cub6.gons == 0 && vvod == false && cube6.activeInHierarchy == true && bandit != null && bandit.GetComponent<Bandos>().Luchnik == false && bandit.GetComponent<II_BANDIT>().mertv == 0 ||
-			   cub6.gons == 0 && vvod == false && cube6.activeInHierarchy == true && bandit != null && bandit.GetComponent<Bandos>().Luchnik == true && bandit.GetComponent<II_LUCHNIK>().mertv != 0 ||
-			   cub3.gons == 0 && vvod == false && cube3.activeInHierarchy == true && bandit != null && bandit.GetComponent<Bandos>().Luchnik == true && bandit.GetComponent<II_LUCHNIK>().mertv != 0){
+			   cub6.gons == 0 && vvod == false && cube6.activeInHierarchy == true && bandit != null && bandit.GetComponent<Bandos>().Luchnik == true && bandit.GetComponent<II_LUCHNIK>().mertv == 0 ||
+			   cub3.gons == 0 && vvod == false && cube3.activeInHierarchy == true && bandit != null && bandit.GetComponent<Bandos>().Luchnik == true && bandit.GetComponent<II_LUCHNIK>().mertv == 0){
 				if(uje == 0 && Vector3.Distance(pat[puti].transform.position , transform.position) < 100f && zan2 == true){
 					animator.SetTrigger("Idle");
 					nav.speed = 0f;
