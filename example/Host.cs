@@ -143,7 +143,6 @@ public static class Host
          case null: return "null";
          case UnityEngine.Object o: return o ? o.name : "null";
          case float f: return f.ToString(CultureInfo.InvariantCulture);
-         case AnimatorStateInfo _: return v.ToString();
          case string s: return s;
          case IEnumerable e: return "[" + string.Join(", ", e.Cast<object>().Select(Format)) + "]";
          default: return Convert.ToString(v, CultureInfo.InvariantCulture);
