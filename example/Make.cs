@@ -21,6 +21,16 @@ public static class Make
    public static Image Image(string name, GameObject parent = null) => Obj(name, parent).AddComponent<Image>();
    public static Slider Slider(string name, GameObject parent = null) => Obj(name, parent).AddComponent<Slider>();
 
+   /// <summary>A person's CharacterController: 1.8 high, 0.3 wide, standing on its pivot.</summary>
+   public static CharacterController Person(GameObject g)
+   {
+      var cc = g.AddComponent<CharacterController>();
+      cc.center = new Vector3(0, 0.9f, 0);
+      cc.height = 1.8f;
+      cc.radius = 0.3f;
+      return cc;
+   }
+
    public static BoxCollider Box(GameObject g, float sx, float sy, float sz, bool trigger = false)
    {
       var b = g.AddComponent<BoxCollider>();

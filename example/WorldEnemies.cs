@@ -134,10 +134,7 @@ public static partial class WorldScene
    static GameObject Enemy(string name, string tag, float x, float z)
    {
       var g = Make.Obj(name, null, x, 0, z, tag: tag, layer: 9);
-      var cc = g.Add<CharacterController>();
-      cc.center = new Vector3(0, 0.9f, 0);
-      cc.height = 1.8f;
-      cc.radius = 0.3f;
+      Make.Person(g);
       g.Add<NavMeshAgent>();
       g.Add<Animator>();
       g.Add<AudioSource>();

@@ -13,10 +13,7 @@ public static partial class WorldScene
       camera.Add<Camera>();
 
       var player = Make.Obj("Player", null, 0, 0, 0, tag: "Player");
-      var cc = player.Add<CharacterController>();
-      cc.center = new Vector3(0, 0.9f, 0);
-      cc.height = 1.8f;
-      cc.radius = 0.3f;
+      Make.Person(player);
       player.Add<Animator>();
       player.Add<FootIK>();
       var gg = player.Add<gg_anim>();

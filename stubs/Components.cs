@@ -27,9 +27,8 @@ namespace UnityEngine
 
       public void SetBool(string name, bool value) => bools[name] = value;
       public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
-      // A trigger stays set until the controller uses it; GetBool reads it, as in Unity.
+      // A trigger stays set (no controller here uses it); GetBool reads it, as in Unity.
       public void SetTrigger(string name) => bools[name] = true;
-      public void ResetTrigger(string name) => bools[name] = false;
       public void SetFloat(string name, float value, float dampTime, float deltaTime) => floats[name] = value;
       public float GetFloat(string name) => floats.TryGetValue(name, out var v) ? v : 0;
       public void Play(string stateName, int layer) => states[layer] = stateName;
@@ -190,7 +189,6 @@ namespace UnityEngine
       [Obsolete("use SetQualityLevel")]
       public static QualityLevel currentLevel { get => (QualityLevel)level; set => level = (int)value; }
       static int level;
-      public static int GetQualityLevel() => level;
    }
 
    public static class Screen
@@ -245,7 +243,6 @@ namespace UnityEngine
       public static float GetFloat(string key) => Values.TryGetValue(key, out var v) && v is float f ? f : 0;
       public static void SetInt(string key, int value) => Values[key] = value;
       public static void SetFloat(string key, float value) => Values[key] = value;
-      public static bool HasKey(string key) => Values.ContainsKey(key);
       public static void DeleteAll() => values = new Dictionary<string, object>();
 
       public static void Save() =>
