@@ -26,7 +26,8 @@ public static class MenuScene
       menu.far = Make.Slider("Distance", menu.Grafen1);
       menu.farre = Make.Text("DistanceText", menu.Grafen1);
       menu.FPS = Make.Obj("FPS", menu.Grafen1).Add<Toggle>();
-      menu.Lang = new[] { Make.Obj("Lang0", canvas), Make.Obj("Lang1", canvas), Make.Obj("Lang2", canvas) };
+      // The picker starts hidden; Menu shows it while no language is chosen.
+      menu.Lang = new[] { Make.Obj("Lang0", canvas, active: false), Make.Obj("Lang1", canvas), Make.Obj("Lang2", canvas) };
 
       var loading = Make.Obj("Loading", canvas, active: false);
       var load = loading.Add<SceneLoading>();

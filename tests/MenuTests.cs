@@ -44,6 +44,11 @@ public class MenuTests
       Assert.False(Shown("Lang0"));
       Assert.True(Shown(panel));
       Assert.False(Shown(panel == "Lang1" ? "Lang2" : "Lang1"));
+      // A later launch shows the picked panel and no picker.
+      Engine.LoadScene(0);
+      Play.Frames(1);
+      Assert.False(Shown("Lang0"));
+      Assert.True(Shown(panel));
    }
 
    [Theory]
