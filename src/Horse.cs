@@ -344,8 +344,8 @@ public class Horse : MonoBehaviour {
 					
 							
 						
-						// The rider is thrown only if actually mounted. Later checks of horse
-						// after it is set to false on line 295 never pass in this frame.
+						// The rider is thrown only if actually mounted; the rider's pad is set
+						// below before horse is cleared.
 						if (player.GetComponent<gg_anim> ().horse == true) {
 							if (uskor == 1) {
 								animator.SetBool ("Run", false);
@@ -374,6 +374,9 @@ public class Horse : MonoBehaviour {
 						icon.SetActive (true);
 						zalez = 0;
 						if (player.GetComponent<gg_anim> ().horse == true) {
+							player.GetComponent<gg_anim> ().pad = 2.5f;
+						}
+						if (player.GetComponent<gg_anim> ().horse == true) {
 							player.GetComponent<gg_anim> ().horse = false;
 							player.transform.parent = null;
 						}
@@ -381,9 +384,6 @@ public class Horse : MonoBehaviour {
 						slez = 0.5f;
 						perez = true;
 						moj = true;
-						if (player.GetComponent<gg_anim> ().horse == true) {
-							player.GetComponent<gg_anim> ().pad = 2.5f;
-						}
 						animator.SetFloat ("Speed", 0, 0, Time.deltaTime);
 						animator.SetFloat ("Direction", 0, 0, Time.deltaTime);
 
@@ -481,6 +481,9 @@ public class Horse : MonoBehaviour {
 								icon.SetActive (true);
 								zalez = 0;
 								if (player.GetComponent<gg_anim> ().horse == true) {
+									player.GetComponent<gg_anim> ().pad = 2.5f;
+								}
+								if (player.GetComponent<gg_anim> ().horse == true) {
 									player.GetComponent<gg_anim> ().horse = false;
 									player.transform.parent = null;
 								}
@@ -488,9 +491,6 @@ public class Horse : MonoBehaviour {
 								slez = 0.5f;
 								perez = true;
 								moj = true;
-								if (player.GetComponent<gg_anim> ().horse == true) {
-									player.GetComponent<gg_anim> ().pad = 2.5f;
-								}
 								animator.SetFloat ("Speed", 0, 0, Time.deltaTime);
 								animator.SetFloat ("Direction", 0, 0, Time.deltaTime);
 
