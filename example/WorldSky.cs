@@ -51,6 +51,7 @@ public static partial class WorldScene
 
       var terrain = Make.Obj("Terrain");
       terrain.Add<Terrain>();
+      terrain.Add<TerrainCollider>();
       terrain.Add<dlyazemli>();
 
       var water = Make.Obj("Lake", null, 0, 0, -30);

@@ -93,9 +93,9 @@ public class gg_anim : MonoBehaviour
          moveVector = new Vector3(CnInputManager.GetAxis("Horizontal"), 0, CnInputManager.GetAxis("Vertical"));
          animator.SetFloat("Speed", moveVector.z, 0.1f, Time.deltaTime);
          animator.SetFloat("Direction", moveVector.x, 0.1f, Time.deltaTime);
-         // Walks along the camera's heading; uskor 1 runs at twice the speed.
+         // Walks along the camera's heading under gravity; uskor 1 runs at twice the speed.
          Quaternion heading = Quaternion.Euler(0, Cam.transform.eulerAngles.y, 0);
-         cc.Move(heading * moveVector * speed * (uskor == 1 ? 2 : 1) * Time.deltaTime);
+         cc.SimpleMove(heading * moveVector * speed * (uskor == 1 ? 2 : 1));
       }
       // The horse zeroes moveVector on its rider, so a mounted player stops counting as moving.
       dvig = moveVector != Vector3.zero ? 1 : 0;

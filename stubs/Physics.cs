@@ -1,8 +1,8 @@
 // Stand-in for Unity's physics (UnityEngine.Collider and its kinds, Rigidbody, CharacterController,
 // CharacterJoint, Physics, Collision, RaycastHit), kept plain: every collider is an axis-aligned box
-// around its shape (a ray meets a BoxCollider as turned), the ground is flat at y = 0, bodies fall
-// with gravity and stop where they meet a solid collider, and trigger and collision messages go to the
-// scripts of both objects.
+// around its shape (a ray meets a BoxCollider as turned), the ground is flat at y = 0 (a
+// TerrainCollider is that ground as a collider), bodies fall with gravity and stop where they meet a
+// solid collider, and trigger messages, then collision messages, go to the scripts of both objects.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -130,6 +130,12 @@ namespace UnityEngine
       }
    }
 
+   /// <summary>The terrain's collider: the flat ground at y = 0, solid below it.</summary>
+   public class TerrainCollider : Collider
+   {
+      internal override Bounds WorldBounds => new Bounds(new Vector3(-1e5f, -1e3f, -1e5f), new Vector3(1e5f, 0, 1e5f));
+   }
+
    public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
    public class CharacterController : Collider
@@ -137,6 +143,7 @@ namespace UnityEngine
       public Vector3 center;
       public float radius = 0.5f;
       public float height = 2;
+      float fall;
       public bool isGrounded { get; private set; }
       public Vector3 velocity { get; private set; }
       internal override Bounds WorldBounds =>
@@ -153,6 +160,14 @@ namespace UnityEngine
          transform.position = p;
          velocity = (p - before) / Time.deltaTime;
          return isGrounded ? CollisionFlags.Below : CollisionFlags.None;
+      }
+
+      /// <summary>Moves at speed (units a second) across, while gravity pulls it down until it is grounded.</summary>
+      public bool SimpleMove(Vector3 speed)
+      {
+         fall = isGrounded ? 0 : fall + Physics.gravity.y * Time.deltaTime;
+         Move(new Vector3(speed.x, fall, speed.z) * Time.deltaTime);
+         return isGrounded;
       }
    }
 
@@ -265,13 +280,16 @@ namespace UnityEngine
          var boxes = live.Select(c => c.WorldBounds).ToArray();
          var moving = live.Select(Moving).ToArray();
          var seen = new HashSet<(Collider, Collider)>();
+         var touched = new List<(Collider, Collider)>();
          for (int i = 0; i < live.Count; i++)
             for (int j = i + 1; j < live.Count; j++)
             {
                Collider a = live[i], b = live[j];
                if (a.gameObject == b.gameObject || !boxes[i].Intersects(boxes[j])) continue;
-               bool trigger = a.isTrigger || b.isTrigger;
-               if (!trigger && (!(moving[i] || moving[j]) || a.transform.root == b.transform.root)) continue;
+               bool trigger = a.isTrigger || b.isTrigger, still = !(moving[i] || moving[j]);
+               if (!trigger && (still || a.transform.root == b.transform.root)) continue;
+               // The ground touches only bodies that physics moves, as a static collider does.
+               if ((a is TerrainCollider || b is TerrainCollider) && still) continue;
                var key = a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a);
                seen.Add(key);
                if (contacts.ContainsKey(key)) continue;
@@ -281,12 +299,14 @@ namespace UnityEngine
                   Engine.SendToObject(a.gameObject, "OnTriggerEnter", b);
                   Engine.SendToObject(b.gameObject, "OnTriggerEnter", a);
                }
-               else
-               {
-                  SendCollision(a, b);
-                  SendCollision(b, a);
-               }
+               else touched.Add((a, b));
             }
+         // A step's collision messages follow all of its trigger messages, as in Unity.
+         foreach (var (a, b) in touched)
+         {
+            SendCollision(a, b);
+            SendCollision(b, a);
+         }
 
          foreach (var pair in contacts.Keys.ToList())
          {

@@ -171,6 +171,7 @@ public class HorseTests
       Assert.True(Play.Get<CharacterController>("Player").enabled);
       Assert.False(Play.Get<CharacterController>("Horse").enabled);
       Play.Frames(40);
+      Assert.Equal(0, Rider.transform.position.y, 3);
       Assert.True(Play.Get<CharacterController>("Horse").enabled && Play.Get<BoxCollider>("Horse").enabled);
       Assert.Equal(("Untagged", 9), (Play.Find("Horse").tag, Play.Find("Horse").layer));
       Assert.Empty(Engine.Exceptions);
@@ -185,16 +186,22 @@ public class HorseTests
       Play.Frames(30);
       Assert.Equal((1f, 1), (Left.HP, Left.zalez));
       Play.Find("Horse").transform.position = new Vector3(20, 20, -6);
-      Play.Frames(80);
+      for (int i = 0; i < 100 && Left.zalez == 1; i++) Play.Frames(1);
       var gg = Play.Get<gg_anim>("Player");
       Assert.InRange(Left.HP, 0.3f, 0.6f);
       Assert.Equal(1 - Left.HP, 2 * (1 - gg.HP), 3);
       Assert.Equal(0, Left.zalez);
       Assert.Null(Rider.transform.parent);
-      Assert.False(Play.Get<Rigidbody>("Horse/Hips").isKinematic);
+      // The rider lies for 2.5 s, then walks again.
       float x = Rider.transform.position.x;
-      Ride(0, -1, 25);
-      Assert.Equal(x - 1, Rider.transform.position.x, 1);
+      Ride(0, -1, 20);
+      Assert.False(Play.Get<Rigidbody>("Horse/Hips").isKinematic);
+      Ride(0, -1, 100);
+      Assert.True(gg.padau);
+      Assert.Equal(x, Rider.transform.position.x);
+      Ride(0, -1, 30);
+      Assert.False(gg.padau);
+      Assert.True(Rider.transform.position.x < x - 0.5f);
       Ride(0, 0, 150);
       Assert.True(Play.Get<Rigidbody>("Horse/Hips").isKinematic);
       Assert.True(Play.Get<CharacterController>("Horse").enabled);
@@ -219,12 +226,14 @@ public class HorseTests
       // The grass slope rises east from x = 25.
       Play.Scene(1);
       Mount();
-      Play.Find("Horse").transform.position = new Vector3(24.9f, 0, -6);
-      Ride(1, 0, 2);
+      Play.Find("Horse").transform.position = new Vector3(24.99f, 0, -6);
+      Ride(1, 0, 4);
       Assert.Equal(50, Left.angle, 0);
       Assert.Equal(0, Left.zalez);
       Assert.True(Left.padau);
       Assert.Null(Rider.transform.parent);
+      Play.Frames(100);
+      Assert.True(Play.Get<gg_anim>("Player").padau);
       Assert.Empty(Engine.Exceptions);
    }
 
