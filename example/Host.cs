@@ -14,7 +14,8 @@ public static class Host
 {
    public const string Help =
       "press NAME | hold NAME | release NAME | axis NAME VALUE | frames N | move OBJECT X Y Z | " +
-      "play OBJECT STATE LAYER | set OBJECT Component.field VALUE | show OBJECT | show OBJECT Component.field | show prefs KEY";
+      "play OBJECT STATE LAYER | set OBJECT Component.field VALUE | click OBJECT Component.Method | show OBJECT | " +
+      "show OBJECT Component.field | show prefs KEY";
 
    public static void Execute(string line, TextWriter output)
    {
@@ -25,9 +26,10 @@ public static class Host
          string shown = Run(w);
          if (shown != null) output.WriteLine(shown);
       }
-      catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is InvalidOperationException)
+      catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is InvalidOperationException
+         || e is TargetInvocationException)
       {
-         output.WriteLine("? " + e.Message + " (" + Help + ")");
+         output.WriteLine("? " + (e.InnerException ?? e).Message + " (" + Help + ")");
       }
    }
 
@@ -44,6 +46,7 @@ public static class Host
          case "move": Object(w[1]).transform.position = new Vector3(F(2), F(3), F(4)); return null;
          case "play": Object(w[1]).GetComponent<Animator>().Play(w[2], int.Parse(w[3])); return null;
          case "set": Set(Object(w[1]), w[2], w[3]); return null;
+         case "click": Click(Object(w[1]), w[2]); return null;
          case "show prefs":
             float f = PlayerPrefs.GetFloat(w[2]);
             return w[2] + " " + (f != 0 ? Format(f) : PlayerPrefs.GetInt(w[2]).ToString());
@@ -79,7 +82,15 @@ public static class Host
 
    static GameObject Object(string name) => Engine.Find(name) ?? throw new ArgumentException("no object " + name);
 
-   // "Component.member.member": the first word names a component type on the object (or GameObject).
+   // The UI's part: a button's click calls the public method its inspector names.
+   static void Click(GameObject g, string path)
+   {
+      object o = Target(g, path, out string method);
+      (o.GetType().GetMethod(method) ?? throw new ArgumentException($"{o.GetType().Name} has no {method}")).Invoke(o, null);
+   }
+
+   // "Component.member.member": the first word names a component type on the object (or GameObject);
+   // a number between the dots is an index into a list.
    static object Get(GameObject g, string path)
    {
       object o = Target(g, path, out string last);
@@ -103,7 +114,8 @@ public static class Host
          : g.GetComponent(Type.GetType(parts[0] + ", Game") ?? Type.GetType("UnityEngine." + parts[0] + ", UnityEngine")
             ?? AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes()).First(t => t.Name == parts[0]))
          ?? throw new ArgumentException($"{g.name} has no {parts[0]}");
-      for (int i = 1; i < parts.Length - 1; i++) o = Member(o, parts[i], out _)(null);
+      for (int i = 1; i < parts.Length - 1; i++)
+         o = o is IList list && int.TryParse(parts[i], out int n) ? list[n] : Member(o, parts[i], out _)(null);
       last = parts[parts.Length - 1];
       return o;
    }

@@ -141,18 +141,24 @@ public static partial class WorldScene
       return g;
    }
 
-   // An item in slot 2 of the player's list and a custom slot whose Otkl shows while it is empty.
+   // An item in slot 2 of the player's list; two custom slots, each showing its Otkl while empty:
+   // CustomSlot, empty, and FilledSlot, holding Item40, an item to use up (ids above 34 are never listed).
    static void BuildInventory(GameObject player, GameObject hud)
    {
       var slots = Make.Obj("Inventory", hud);
-      var item = Make.Obj("Item", slots).Add<Opredpredm>();
-      item.player = player;
-      item.id = 3;
-      item.bil = 2;
-      item.yachn = true;
-      var custom = Make.Obj("CustomSlot", slots).Add<Opredpredm>();
-      custom.player = player;
-      custom.custom = true;
-      custom.otkl = Make.Obj("Otkl", slots, active: false);
+      Opredpredm Slot(string name, GameObject parent)
+      {
+         var slot = Make.Obj(name, parent).Add<Opredpredm>();
+         slot.player = player;
+         return slot;
+      }
+      var item = Slot("Item", slots);
+      (item.id, item.bil, item.yachn) = (3, 2, true);
+      var custom = Slot("CustomSlot", slots);
+      (custom.custom, custom.otkl) = (true, Make.Obj("Otkl", slots, active: false));
+      var filled = Slot("FilledSlot", slots);
+      (filled.custom, filled.otkl) = (true, Make.Obj("FilledOtkl", slots));
+      var used = Slot("Item40", filled.gameObject);
+      (used.id, used.yachn) = (40, true);
    }
 }

@@ -1,3 +1,4 @@
+using System.IO;
 using CnControls;
 using UnityEngine;
 using UnityEngine.UI;
@@ -240,13 +241,13 @@ public class PlayerTests
    public void W10_SlotWritesTheListAndClickRecordsIt()
    {
       World();
-      Assert.Equal(3, Gg.list[2].id);
-      Play.Get<Opredpredm>("Item").Cnopka();
+      var shown = new StringWriter();
+      Host.Execute("click Item Opredpredm.Cnopka", shown);
+      Host.Execute("show Player gg_anim.list.2.id", shown);
+      Assert.Equal("Player gg_anim.list.2.id 3", shown.ToString().Trim());
       Assert.Equal((2, 3), (Gg.vibrch, Gg.vibrchs));
       Assert.True(Play.Find("Otkl").activeSelf);
-      Play.Find("Item").transform.parent = Play.Find("CustomSlot").transform;
-      Play.Frames(1);
-      Assert.False(Play.Find("Otkl").activeSelf);
+      Assert.False(Play.Find("FilledOtkl").activeSelf);
       Assert.Empty(Engine.Exceptions);
    }
 
@@ -254,12 +255,12 @@ public class PlayerTests
    public void ChosenItemAbove34IsUsedUpNotListed()
    {
       World();
-      var item = Play.Get<Opredpredm>("Item");
-      item.id = 40;
       Gg.vibr = 40;
       Play.Frames(1);
-      Assert.True(item == null);
+      Assert.Null(Play.Find("Item40"));
       Assert.Equal(-1, Gg.vibr);
       Assert.Equal(3, Gg.list[2].id);
+      Play.Frames(1);
+      Assert.True(Play.Find("FilledOtkl").activeSelf);
    }
 }
