@@ -43,6 +43,7 @@ public static partial class WorldScene
       // The sword starts sheathed (bilu); the shield is used only when shit is set.
       b.sword = Weapon(bandit, "Sword");
       b.bilu = true;
+      Blade(bandit, "ToporBandita");
       b.shield = Weapon(bandit, "Shield");
       b.shield2 = Make.Obj("Shield2", bandit, active: false);
       b.shitos = Make.Obj("Shitos", bandit, active: false);
@@ -107,6 +108,7 @@ public static partial class WorldScene
       k.poter.Add<PresledovRic>().vrag = knight;
       k.sword = Weapon(knight, "Sword");
       k.bilu = true;
+      Blade(knight, "SwordRic");
       k.ischezm = Make.Obj("Sheath", knight);
       k.golov = Make.Obj("Head", knight, 0, 1.7f, 0);
       Make.Box(k.golov, 0.3f, 0.3f, 0.3f, true);
@@ -182,6 +184,11 @@ public static partial class WorldScene
       w.Add<Rigidbody>().isKinematic = true;
       return w;
    }
+
+   // The blade's edge: a trigger tagged as its victims' handlers expect, held beside the owner's body
+   // so it never touches the owner. A swing is the animation's part; the example moves the blade.
+   static void Blade(GameObject owner, string tag) =>
+      Make.Box(Make.Obj("Blade", owner, 0.5f, 1, 0.45f, tag: tag), 0.1f, 0.1f, 0.7f, true);
 
    // The overhead bars: the name tag while calm, the health and stamina fills in a fight.
    static GameObject Bars(GameObject owner, out Image hp, out GameObject nick, out GameObject bar, out Image vinos)

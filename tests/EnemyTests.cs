@@ -228,14 +228,41 @@ public class EnemyTests
       Assert.True(arrow.activeSelf);
       Assert.Null(arrow.transform.parent);
       Assert.True(arrow.GetComponent<Rigidbody>().velocity.z < -30);
+      // The player steps aside, and the arrow pins into the ground.
+      Put("Player", 30, 45);
       Play.Frames(30);
-      Assert.Equal(Player, arrow.transform.parent);
+      Assert.Equal(Play.Find("Terrain").transform, arrow.transform.parent);
+      Assert.Equal(0, arrow.transform.position.y, 3);
       Assert.Equal("Leviy", arrow.tag);
       Assert.True(arrow.GetComponent<Rigidbody>().isKinematic);
       Assert.False(archer.Arrovv[1].activeSelf);
       Play.Frames(500);
       Assert.False(arrow.activeSelf);
       Assert.Equal("Arrow", arrow.tag);
+      // Back in the pool, it is the next one shot.
+      Put("Player", 12, 45);
+      archer.reset = true;
+      Play.Frames(30);
+      archer.reset = false;
+      Play.Frames(1);
+      Assert.True(arrow.activeSelf);
+      Assert.Empty(Engine.Exceptions);
+   }
+
+   [Theory]
+   [InlineData("Knight", 0.975f)]
+   [InlineData("Horse", 0.98f)]
+   public void AnArrowWoundsTheKnightOrHorseItPinsInto(string target, float hp)
+   {
+      World();
+      var archer = Play.Get<II_LUCHNIK>("Archer");
+      Put("Player", 12, 45);
+      Play.Frames(60);
+      Put(target, 12, 53);
+      archer.reset = false;
+      Play.Frames(10);
+      Assert.Equal(Play.Find(target).transform, archer.Arrovv[0].transform.parent);
+      Assert.Equal(hp, target == "Knight" ? Play.Get<II_RICAR>("Knight").HP : Play.Get<Horse>("Horse/Left").HP, 4);
       Assert.Empty(Engine.Exceptions);
    }
 
@@ -350,6 +377,25 @@ public class EnemyTests
          Assert.Equal(1, bandit.vragi);
          Assert.Empty(Engine.Exceptions);
       }
+   }
+
+   [Fact]
+   public void EachBladeSwungIntoTheOtherWoundsIt()
+   {
+      World();
+      var knight = Play.Get<II_RICAR>("Knight");
+      var bandit = Play.Get<II_BANDIT>("Bandit");
+      Play.Frames(20);
+      Put("Bandit", -20, 65);
+      Play.Frames(12);
+      // A swing: the blade meets the other for a frame.
+      Play.Find("Bandit/Blade").transform.position = knight.transform.position + Vector3.up;
+      Play.Frames(1);
+      Assert.Equal(0.9f, knight.HP, 4);
+      Play.Find("Knight/Blade").transform.position = bandit.transform.position + Vector3.up;
+      Play.Frames(1);
+      Assert.Equal(0.85f, bandit.HP, 4);
+      Assert.Empty(Engine.Exceptions);
    }
 
    [Fact]
