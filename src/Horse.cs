@@ -344,8 +344,8 @@ public class Horse : MonoBehaviour {
 					
 							
 						
-						// The rider is thrown only if actually mounted; the rider's pad is set
-						// below before horse is cleared.
+						// The rider is thrown only if actually mounted; below, the rider's pad is
+						// set where horse is cleared.
 						if (player.GetComponent<gg_anim> ().horse == true) {
 							if (uskor == 1) {
 								animator.SetBool ("Run", false);
@@ -375,8 +375,6 @@ public class Horse : MonoBehaviour {
 						zalez = 0;
 						if (player.GetComponent<gg_anim> ().horse == true) {
 							player.GetComponent<gg_anim> ().pad = 2.5f;
-						}
-						if (player.GetComponent<gg_anim> ().horse == true) {
 							player.GetComponent<gg_anim> ().horse = false;
 							player.transform.parent = null;
 						}
@@ -482,8 +480,6 @@ public class Horse : MonoBehaviour {
 								zalez = 0;
 								if (player.GetComponent<gg_anim> ().horse == true) {
 									player.GetComponent<gg_anim> ().pad = 2.5f;
-								}
-								if (player.GetComponent<gg_anim> ().horse == true) {
 									player.GetComponent<gg_anim> ().horse = false;
 									player.transform.parent = null;
 								}
