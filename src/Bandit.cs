@@ -51,7 +51,7 @@ public class Bandit : MonoBehaviour {
 
 
 			ob.transform.position = new Vector3 (PlayerPrefs.GetFloat ("PositionX" + ob.GetComponent<II_BANDIT> ().id), PlayerPrefs.GetFloat ("PositionY" + ob.GetComponent<II_BANDIT> ().id), PlayerPrefs.GetFloat ("PositionZ" + ob.GetComponent<II_BANDIT> ().id));
-			ob.transform.Rotate(PlayerPrefs.GetFloat ("RotationX" + ob.GetComponent<II_BANDIT> ().id), PlayerPrefs.GetFloat ("RotationY" + ob.GetComponent<II_BANDIT> ().id), PlayerPrefs.GetFloat ("RotationZ" + ob.GetComponent<II_BANDIT> ().id));
+			ob.transform.rotation = new Quaternion (PlayerPrefs.GetFloat ("RotationX" + ob.GetComponent<II_BANDIT> ().id), PlayerPrefs.GetFloat ("RotationY" + ob.GetComponent<II_BANDIT> ().id), PlayerPrefs.GetFloat ("RotationZ" + ob.GetComponent<II_BANDIT> ().id), PlayerPrefs.GetFloat ("RotationW" + ob.GetComponent<II_BANDIT> ().id));
 
 											// A dead enemy is restored and then deactivated, so it
 											// stays hidden.
@@ -92,10 +92,12 @@ public class Bandit : MonoBehaviour {
 			
 			
 			ob.transform.position = new Vector3 (PlayerPrefs.GetFloat ("PositionXd" + ob.GetComponent<II_BANDIT> ().id), PlayerPrefs.GetFloat ("PositionYd" + ob.GetComponent<II_BANDIT> ().id), PlayerPrefs.GetFloat ("PositionZd" + ob.GetComponent<II_BANDIT> ().id));
-			ob.transform.Rotate(PlayerPrefs.GetFloat ("RotationXd" + ob.GetComponent<II_BANDIT> ().id), PlayerPrefs.GetFloat ("RotationYd" + ob.GetComponent<II_BANDIT> ().id), PlayerPrefs.GetFloat ("RotationZd" + ob.GetComponent<II_BANDIT> ().id));
+			ob.transform.rotation = new Quaternion (PlayerPrefs.GetFloat ("RotationXd" + ob.GetComponent<II_BANDIT> ().id), PlayerPrefs.GetFloat ("RotationYd" + ob.GetComponent<II_BANDIT> ().id), PlayerPrefs.GetFloat ("RotationZd" + ob.GetComponent<II_BANDIT> ().id), PlayerPrefs.GetFloat ("RotationWd" + ob.GetComponent<II_BANDIT> ().id));
 			
 	if (ob.GetComponent<II_BANDIT> ().mertv == ob.GetComponent<II_BANDIT> ().id) {		
 				ob.SetActive (false);
+				} else {
+				ob.SetActive (true);
 				}
 			ob.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled=(true);
 
@@ -144,6 +146,7 @@ public class Bandit : MonoBehaviour {
 				PlayerPrefs.SetFloat ("RotationX" + ob.GetComponent<II_BANDIT> ().id, ob.transform.rotation.x);
 				PlayerPrefs.SetFloat ("RotationY" + ob.GetComponent<II_BANDIT> ().id, ob.transform.rotation.y);
 				PlayerPrefs.SetFloat ("RotationZ" + ob.GetComponent<II_BANDIT> ().id, ob.transform.rotation.z);
+				PlayerPrefs.SetFloat ("RotationW" + ob.GetComponent<II_BANDIT> ().id, ob.transform.rotation.w);
 				
 
 			} else {
@@ -202,6 +205,7 @@ public class Bandit : MonoBehaviour {
 				PlayerPrefs.SetFloat ("RotationXd" + ob.GetComponent<II_BANDIT> ().id, ob.transform.rotation.x);
 				PlayerPrefs.SetFloat ("RotationYd" + ob.GetComponent<II_BANDIT> ().id, ob.transform.rotation.y);
 				PlayerPrefs.SetFloat ("RotationZd" + ob.GetComponent<II_BANDIT> ().id, ob.transform.rotation.z);
+				PlayerPrefs.SetFloat ("RotationWd" + ob.GetComponent<II_BANDIT> ().id, ob.transform.rotation.w);
 				
 				
 			} else {

@@ -530,8 +530,7 @@ public class Horse : MonoBehaviour {
 				}
 
 
-				// Slot 0 save. Rotation stores only the raw x, y and z of the quaternion, with no
-				// w.
+				// Slot 0 save. Rotation stores the raw x, y, z and w of the quaternion.
 				if (CnInputManager.GetButtonDown ("Saves") == true) {
 					if (player != null) {
 						PlayerPrefs.SetInt ("Zalez:" + nomer, zalez);
@@ -543,6 +542,7 @@ public class Horse : MonoBehaviour {
 					PlayerPrefs.SetFloat ("RotationXl:" + nomer, horse.transform.rotation.x);
 					PlayerPrefs.SetFloat ("RotationYl:" + nomer, horse.transform.rotation.y);
 					PlayerPrefs.SetFloat ("RotationZl:" + nomer, horse.transform.rotation.z);
+					PlayerPrefs.SetFloat ("RotationWl:" + nomer, horse.transform.rotation.w);
 					PlayerPrefs.SetFloat ("HPhu:" + nomer, HP);
 					PlayerPrefs.Save();
 				}
@@ -555,9 +555,7 @@ public class Horse : MonoBehaviour {
 						uskor = PlayerPrefs.GetInt ("Uskorl:" + nomer);
 						HP = PlayerPrefs.GetFloat ("HPhu:" + nomer);
 						horse.transform.position = new Vector3 (PlayerPrefs.GetFloat ("PositionXl:" + nomer), PlayerPrefs.GetFloat ("PositionYl:" + nomer), PlayerPrefs.GetFloat ("PositionZl:" + nomer));
-						// The saved quaternion parts are applied as Euler degrees through Rotate,
-						// added to the current rotation.
-						horse.transform.Rotate (PlayerPrefs.GetFloat ("RotationXl:" + nomer), PlayerPrefs.GetFloat ("RotationYl:" + nomer), PlayerPrefs.GetFloat ("RotationZl:" + nomer));
+						horse.transform.rotation = new Quaternion (PlayerPrefs.GetFloat ("RotationXl:" + nomer), PlayerPrefs.GetFloat ("RotationYl:" + nomer), PlayerPrefs.GetFloat ("RotationZl:" + nomer), PlayerPrefs.GetFloat ("RotationWl:" + nomer));
 						if (uskor == 1) {
 							player.GetComponent<Animator> ().SetBool ("Gallop", true);
 							animator.SetBool ("Run", true);
@@ -592,6 +590,7 @@ public class Horse : MonoBehaviour {
 					PlayerPrefs.SetFloat ("RotationXl1:" + nomer, horse.transform.rotation.x);
 					PlayerPrefs.SetFloat ("RotationYl1:" + nomer, horse.transform.rotation.y);
 					PlayerPrefs.SetFloat ("RotationZl1:" + nomer, horse.transform.rotation.z);
+					PlayerPrefs.SetFloat ("RotationWl1:" + nomer, horse.transform.rotation.w);
 					PlayerPrefs.SetFloat ("HPhus:" + nomer, HP);
 					PlayerPrefs.Save();
 				}
@@ -602,7 +601,7 @@ public class Horse : MonoBehaviour {
 						uskor = PlayerPrefs.GetInt ("Uskorl1:" + nomer);
 						HP = PlayerPrefs.GetFloat ("HPhus:" + nomer);
 						horse.transform.position = new Vector3 (PlayerPrefs.GetFloat ("PositionXl1:" + nomer), PlayerPrefs.GetFloat ("PositionYl1:" + nomer), PlayerPrefs.GetFloat ("PositionZl1:" + nomer));
-						horse.transform.Rotate (PlayerPrefs.GetFloat ("RotationXl1:" + nomer), PlayerPrefs.GetFloat ("RotationYl1:" + nomer), PlayerPrefs.GetFloat ("RotationZl1:" + nomer));
+						horse.transform.rotation = new Quaternion (PlayerPrefs.GetFloat ("RotationXl1:" + nomer), PlayerPrefs.GetFloat ("RotationYl1:" + nomer), PlayerPrefs.GetFloat ("RotationZl1:" + nomer), PlayerPrefs.GetFloat ("RotationWl1:" + nomer));
 						// The jump flag is read only for slot 1, from "Prig1:", which this class
 						// never writes.
 						if (PlayerPrefs.GetInt ("Prig1:" + nomer) == 1) {

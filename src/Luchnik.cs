@@ -33,7 +33,7 @@ public class Luchnik : MonoBehaviour
 			ob.GetComponent<II_LUCHNIK> ().Vinos = PlayerPrefs.GetFloat ("Vinosr" + ob.GetComponent<II_LUCHNIK> ().id);
 			ob.GetComponent<II_LUCHNIK> ().HP = PlayerPrefs.GetFloat ("HPr" + ob.GetComponent<II_LUCHNIK> ().id);
 			ob.transform.position = new Vector3 (PlayerPrefs.GetFloat ("PositionXr" + ob.GetComponent<II_LUCHNIK> ().id), PlayerPrefs.GetFloat ("PositionYr" + ob.GetComponent<II_LUCHNIK> ().id), PlayerPrefs.GetFloat ("PositionZr" + ob.GetComponent<II_LUCHNIK> ().id));
-			ob.transform.Rotate (PlayerPrefs.GetFloat ("RotationXr" + ob.GetComponent<II_LUCHNIK> ().id), PlayerPrefs.GetFloat ("RotationYr" + ob.GetComponent<II_LUCHNIK> ().id), PlayerPrefs.GetFloat ("RotationZr" + ob.GetComponent<II_LUCHNIK> ().id));
+			ob.transform.rotation = new Quaternion (PlayerPrefs.GetFloat ("RotationXr" + ob.GetComponent<II_LUCHNIK> ().id), PlayerPrefs.GetFloat ("RotationYr" + ob.GetComponent<II_LUCHNIK> ().id), PlayerPrefs.GetFloat ("RotationZr" + ob.GetComponent<II_LUCHNIK> ().id), PlayerPrefs.GetFloat ("RotationWr" + ob.GetComponent<II_LUCHNIK> ().id));
 			// An enemy saved as dead stores its own id in Mertv, so it is hidden after loading.
 			if (ob.GetComponent<II_LUCHNIK> ().mertv == ob.GetComponent<II_LUCHNIK> ().id) {
 				ob.SetActive (false);
@@ -59,9 +59,11 @@ public class Luchnik : MonoBehaviour
 			ob.GetComponent<II_LUCHNIK> ().Vinos = PlayerPrefs.GetFloat ("Vinosg" + ob.GetComponent<II_LUCHNIK> ().id);
 			ob.GetComponent<II_LUCHNIK> ().HP = PlayerPrefs.GetFloat ("HPg" + ob.GetComponent<II_LUCHNIK> ().id);
 			ob.transform.position = new Vector3 (PlayerPrefs.GetFloat ("PositionXg" + ob.GetComponent<II_LUCHNIK> ().id), PlayerPrefs.GetFloat ("PositionYg" + ob.GetComponent<II_LUCHNIK> ().id), PlayerPrefs.GetFloat ("PositionZg" + ob.GetComponent<II_LUCHNIK> ().id));
-			ob.transform.Rotate (PlayerPrefs.GetFloat ("RotationXg" + ob.GetComponent<II_LUCHNIK> ().id), PlayerPrefs.GetFloat ("RotationYg" + ob.GetComponent<II_LUCHNIK> ().id), PlayerPrefs.GetFloat ("RotationZg" + ob.GetComponent<II_LUCHNIK> ().id));
+			ob.transform.rotation = new Quaternion (PlayerPrefs.GetFloat ("RotationXg" + ob.GetComponent<II_LUCHNIK> ().id), PlayerPrefs.GetFloat ("RotationYg" + ob.GetComponent<II_LUCHNIK> ().id), PlayerPrefs.GetFloat ("RotationZg" + ob.GetComponent<II_LUCHNIK> ().id), PlayerPrefs.GetFloat ("RotationWg" + ob.GetComponent<II_LUCHNIK> ().id));
 			if (ob.GetComponent<II_LUCHNIK> ().mertv == ob.GetComponent<II_LUCHNIK> ().id) {
 				ob.SetActive (false);
+			} else {
+				ob.SetActive (true);
 			}
 			ob.GetComponent<UnityEngine.AI.NavMeshAgent> ().enabled = true;
 		}
@@ -96,6 +98,7 @@ public class Luchnik : MonoBehaviour
 			PlayerPrefs.SetFloat ("RotationXr"+ob.GetComponent<II_LUCHNIK>().id, ob.transform.rotation.x);
 			PlayerPrefs.SetFloat ("RotationYr"+ob.GetComponent<II_LUCHNIK>().id, ob.transform.rotation.y);
 			PlayerPrefs.SetFloat ("RotationZr"+ob.GetComponent<II_LUCHNIK>().id, ob.transform.rotation.z);
+			PlayerPrefs.SetFloat ("RotationWr"+ob.GetComponent<II_LUCHNIK>().id, ob.transform.rotation.w);
 		} else {
 			PlayerPrefs.SetInt ("Mertvr"+ob.GetComponent<II_LUCHNIK>().id, ob.GetComponent<II_LUCHNIK>().id);
 		}
@@ -132,6 +135,7 @@ public class Luchnik : MonoBehaviour
 				PlayerPrefs.SetFloat ("RotationXg"+ob.GetComponent<II_LUCHNIK>().id, ob.transform.rotation.x);
 				PlayerPrefs.SetFloat ("RotationYg"+ob.GetComponent<II_LUCHNIK>().id, ob.transform.rotation.y);
 				PlayerPrefs.SetFloat ("RotationZg"+ob.GetComponent<II_LUCHNIK>().id, ob.transform.rotation.z);
+				PlayerPrefs.SetFloat ("RotationWg"+ob.GetComponent<II_LUCHNIK>().id, ob.transform.rotation.w);
 			} else {
 				PlayerPrefs.SetInt ("Mertvg"+ob.GetComponent<II_LUCHNIK>().id, ob.GetComponent<II_LUCHNIK>().id);
 			}

@@ -39,9 +39,7 @@ public class Ricar : MonoBehaviour {
 				}
 				ob.GetComponent<II_RICAR>().HP=PlayerPrefs.GetFloat("HPs"+ob.GetComponent<II_RICAR>().id1);
 				ob.transform.position=new Vector3(PlayerPrefs.GetFloat("PositionXs"+ob.GetComponent<II_RICAR>().id1),PlayerPrefs.GetFloat("PositionYs"+ob.GetComponent<II_RICAR>().id1),PlayerPrefs.GetFloat("PositionZs"+ob.GetComponent<II_RICAR>().id1));
-				// Rotate adds to the current rotation, and what was saved are the quaternion's x,
-				// y and z parts, not Euler angles.
-				ob.transform.Rotate(PlayerPrefs.GetFloat("RotationXs"+ob.GetComponent<II_RICAR>().id1),PlayerPrefs.GetFloat("RotationYs"+ob.GetComponent<II_RICAR>().id1),PlayerPrefs.GetFloat("RotationZs"+ob.GetComponent<II_RICAR>().id1));
+				ob.transform.rotation=new Quaternion(PlayerPrefs.GetFloat("RotationXs"+ob.GetComponent<II_RICAR>().id1),PlayerPrefs.GetFloat("RotationYs"+ob.GetComponent<II_RICAR>().id1),PlayerPrefs.GetFloat("RotationZs"+ob.GetComponent<II_RICAR>().id1),PlayerPrefs.GetFloat("RotationWs"+ob.GetComponent<II_RICAR>().id1));
 			}
 			ob.GetComponent<NavMeshAgent>().enabled=true;
 		}
@@ -52,6 +50,7 @@ public class Ricar : MonoBehaviour {
 			if(ob.GetComponent<II_RICAR>().mertv1==ob.GetComponent<II_RICAR>().id1){
 				ob.SetActive(false);
 			}else{
+				ob.SetActive(true);
 				if(PlayerPrefs.GetInt("Attak2"+ob.GetComponent<II_RICAR>().id1)==0){
 					ob.GetComponent<II_RICAR>().attak=false;
 				}
@@ -65,7 +64,7 @@ public class Ricar : MonoBehaviour {
 				}
 				ob.GetComponent<II_RICAR>().HP=PlayerPrefs.GetFloat("HPf"+ob.GetComponent<II_RICAR>().id1);
 				ob.transform.position=new Vector3(PlayerPrefs.GetFloat("PositionXf"+ob.GetComponent<II_RICAR>().id1),PlayerPrefs.GetFloat("PositionYf"+ob.GetComponent<II_RICAR>().id1),PlayerPrefs.GetFloat("PositionZf"+ob.GetComponent<II_RICAR>().id1));
-				ob.transform.Rotate(PlayerPrefs.GetFloat("RotationXf"+ob.GetComponent<II_RICAR>().id1),PlayerPrefs.GetFloat("RotationYf"+ob.GetComponent<II_RICAR>().id1),PlayerPrefs.GetFloat("RotationZf"+ob.GetComponent<II_RICAR>().id1));
+				ob.transform.rotation=new Quaternion(PlayerPrefs.GetFloat("RotationXf"+ob.GetComponent<II_RICAR>().id1),PlayerPrefs.GetFloat("RotationYf"+ob.GetComponent<II_RICAR>().id1),PlayerPrefs.GetFloat("RotationZf"+ob.GetComponent<II_RICAR>().id1),PlayerPrefs.GetFloat("RotationWf"+ob.GetComponent<II_RICAR>().id1));
 			}
 			ob.GetComponent<NavMeshAgent>().enabled=true;
 		}
@@ -99,6 +98,7 @@ public class Ricar : MonoBehaviour {
 				PlayerPrefs.SetFloat("RotationXs"+ob.GetComponent<II_RICAR>().id1,ob.transform.rotation.x);
 				PlayerPrefs.SetFloat("RotationYs"+ob.GetComponent<II_RICAR>().id1,ob.transform.rotation.y);
 				PlayerPrefs.SetFloat("RotationZs"+ob.GetComponent<II_RICAR>().id1,ob.transform.rotation.z);
+				PlayerPrefs.SetFloat("RotationWs"+ob.GetComponent<II_RICAR>().id1,ob.transform.rotation.w);
 			}else{
 				PlayerPrefs.SetInt("Mertvs"+ob.GetComponent<II_RICAR>().id1,ob.GetComponent<II_RICAR>().id1);
 			}
@@ -127,6 +127,7 @@ public class Ricar : MonoBehaviour {
 				PlayerPrefs.SetFloat("RotationXf"+ob.GetComponent<II_RICAR>().id1,ob.transform.rotation.x);
 				PlayerPrefs.SetFloat("RotationYf"+ob.GetComponent<II_RICAR>().id1,ob.transform.rotation.y);
 				PlayerPrefs.SetFloat("RotationZf"+ob.GetComponent<II_RICAR>().id1,ob.transform.rotation.z);
+				PlayerPrefs.SetFloat("RotationWf"+ob.GetComponent<II_RICAR>().id1,ob.transform.rotation.w);
 			}else{
 				PlayerPrefs.SetInt("Mertvf"+ob.GetComponent<II_RICAR>().id1,ob.GetComponent<II_RICAR>().id1);
 			}

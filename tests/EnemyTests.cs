@@ -446,8 +446,11 @@ public class EnemyTests
       Play.Get<II_BANDIT>("Bandit").HP = 0.6f;
       Play.Get<II_RICAR>("Knight").HP = 0.3f;
       Play.Get<II_LUCHNIK>("Archer").HP = 0;
+      Play.Find("Bandit").transform.rotation = Quaternion.Euler(0, 200, 0);
+      Play.Find("Knight").transform.rotation = Quaternion.Euler(0, 120, 0);
       Play.Frames(1);
       Vector3 at = Play.Find("Bandit").transform.position;
+      Vector3 facing = Play.Find("Bandit").transform.forward, knightFacing = Play.Find("Knight").transform.forward;
       Play.Press("Saves");
       Play.Get<II_BANDIT>("Bandit").HP = 0.4f;
       Play.Press("Savesd");
@@ -460,6 +463,8 @@ public class EnemyTests
          var bandit = Play.Get<II_BANDIT>("Bandit");
          Assert.Equal(hp, bandit.HP);
          Assert.True(Vector3.Distance(at, bandit.transform.position) < 0.1f);
+         Assert.True(Vector3.Dot(facing, bandit.transform.forward) > 0.99f);
+         Assert.True(Vector3.Dot(knightFacing, Play.Find("Knight").transform.forward) > 0.99f);
          Assert.Equal(0.3f, Play.Get<II_RICAR>("Knight").HP);
          Assert.False(Play.Find("Archer").activeSelf);
       }

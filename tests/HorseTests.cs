@@ -300,8 +300,10 @@ public class HorseTests
       Ride(1, 0, 25);
       Ride(0, 0, 1);
       float rode = Z;
+      Play.Find("Horse").transform.rotation = Quaternion.Euler(0, 200, 0);
       CnInputManager.Press("Saves");
       Play.Frames(1);
+      Vector3 facing = Play.Find("Horse").transform.forward;
 
       PlayerPrefs.SetInt("Najato:", 1);
       Engine.LoadScene(1);
@@ -309,6 +311,7 @@ public class HorseTests
       Assert.Equal(1, Left.zalez);
       Assert.Equal(0.7f, Left.HP, 4);
       Assert.Equal(rode, Z, 3);
+      Assert.True(Vector3.Dot(facing, Play.Find("Horse").transform.forward) > 0.99f);
       Assert.Same(Play.Find("Horse").transform, Rider.transform.parent);
       Assert.Equal("Krov", Play.Find("Horse").tag);
 
