@@ -14,6 +14,7 @@ public class II_BANDIT : MonoBehaviour
 {
     public AudioClip[] audio;
     private bool pomoh;
+    private GameObject pomohs;
     public float HP = 1;
     public int ujes = 1;
     public int vragi = -1;
@@ -162,13 +163,14 @@ public class II_BANDIT : MonoBehaviour
                 {
                     if (ostalniye[i].gameObject.GetComponent<Bandos>().Luchnik == false)
                     {
-                        if ((pomoh == true && ostalniye[i].gameObject.GetComponent<II_BANDIT>().vragi == -1) || ostalniye[i].gameObject.GetComponent<II_BANDIT>().mertv == 1)
+                        if (ostalniye[i].gameObject == pomohs && ((pomoh == true && ostalniye[i].gameObject.GetComponent<II_BANDIT>().vragi == -1) || ostalniye[i].gameObject.GetComponent<II_BANDIT>().mertv != 0))
                         {
                             pomoh = false;
                         }
                         if (ostalniye[i].gameObject.GetComponent<II_BANDIT>().vragi != -1 && ostalniye[i].gameObject.GetComponent<II_BANDIT>().mertv == 0 && pomoh == false)
                         {
                             pomoh = true;
+                            pomohs = ostalniye[i].gameObject;
                             nav.speed = 0.4f;
                             nav.SetDestination(ostalniye[i].gameObject.transform.position);
                             animator.SetTrigger("Run");
@@ -182,13 +184,14 @@ public class II_BANDIT : MonoBehaviour
                     }
                     if (ostalniye[i].gameObject.GetComponent<Bandos>().Luchnik == true)
                     {
-                        if ((pomoh == true && ostalniye[i].gameObject.GetComponent<II_LUCHNIK>().vragi == -1) || ostalniye[i].gameObject.GetComponent<II_LUCHNIK>().mertv == 1)
+                        if (ostalniye[i].gameObject == pomohs && ((pomoh == true && ostalniye[i].gameObject.GetComponent<II_LUCHNIK>().vragi == -1) || ostalniye[i].gameObject.GetComponent<II_LUCHNIK>().mertv != 0))
                         {
                             pomoh = false;
                         }
                         if (ostalniye[i].gameObject.GetComponent<II_LUCHNIK>().vragi != -1 && ostalniye[i].gameObject.GetComponent<II_LUCHNIK>().mertv == 0 && pomoh == false)
                         {
                             pomoh = true;
+                            pomohs = ostalniye[i].gameObject;
                             nav.speed = 0.4f;
                             nav.SetDestination(ostalniye[i].gameObject.transform.position);
                             animator.SetTrigger("Run");
@@ -892,7 +895,7 @@ public class II_BANDIT : MonoBehaviour
             // Reaching the current patrol point moves on to the next one and wraps to 0 at the
             // end. Only the current point's object stays active, so later points are triggered one
             // after another.
-            if (pat[puti] == other.gameObject && pat.Length > 1)
+            if (pat.Length > 1 && pat[puti] == other.gameObject)
             {
                 puti++;
                 if (puti == pat.Length)
@@ -902,17 +905,13 @@ public class II_BANDIT : MonoBehaviour
                 other.gameObject.SetActive(false);
                 pat[puti].gameObject.SetActive(true);
             }
-            // With a single-point route, the bandit stops and vto is set. The next check clears
-            // vto in the same call, so this stop lasts only for this trigger.
-            if (pat[puti] == other.gameObject && pat.Length == 1)
+            // With a single-point route, the bandit stops and vto is set until it leaves the
+            // point's trigger.
+            if (pat.Length == 1 && pat[puti] == other.gameObject)
             {
                 animator.SetTrigger("Idle");
                 nav.speed = 0;
                 vto = true;
-            }
-            if (pat.Length == 1 && pat[puti] == other.gameObject)
-            {
-                vto = false;
             }
         }
         // zah == 0 means not blocking, so hits land on HP. Player hits mark the player as the
@@ -992,9 +991,9 @@ public class II_BANDIT : MonoBehaviour
                     player.GetComponent<gg_anim>().Exp++;
                     animator.SetTrigger("Urzah");
                     source.Stop();
-                    // Random.Range with ints excludes the upper bound, so this always picks
-                    // audio[1].
-                    source.PlayOneShot(audio[Random.Range(1, 2)], 0.3f);
+                    // Random.Range with ints excludes the upper bound, so this picks audio[1] or
+                    // audio[2].
+                    source.PlayOneShot(audio[Random.Range(1, 3)], 0.3f);
                     timer = 2;
                     kolshit -= 0.2f;
                 }
@@ -1009,7 +1008,7 @@ public class II_BANDIT : MonoBehaviour
                     player.GetComponent<gg_anim>().Exp++;
                     animator.SetTrigger("Urzah");
                     source.Stop();
-                    source.PlayOneShot(audio[Random.Range(1, 2)], 0.3f);
+                    source.PlayOneShot(audio[Random.Range(1, 3)], 0.3f);
                     timer = 2;
                     kolshit -= 0.5f;
                 }
@@ -1024,7 +1023,7 @@ public class II_BANDIT : MonoBehaviour
                     player.GetComponent<gg_anim>().Exp++;
                     animator.SetTrigger("Urzah");
                     source.Stop();
-                    source.PlayOneShot(audio[Random.Range(1, 2)], 0.3f);
+                    source.PlayOneShot(audio[Random.Range(1, 3)], 0.3f);
                     timer = 2;
                     kolshit -= other.GetComponent<UronMecha>().Uron * 40f;
                 }
@@ -1037,7 +1036,7 @@ public class II_BANDIT : MonoBehaviour
                     timers = 2;
                     animator.SetTrigger("Urzah");
                     source.Stop();
-                    source.PlayOneShot(audio[Random.Range(1, 2)], 0.3f);
+                    source.PlayOneShot(audio[Random.Range(1, 3)], 0.3f);
                     timer = 2;
                     kolshit -= 2f;
                 }
@@ -1062,6 +1061,10 @@ public class II_BANDIT : MonoBehaviour
         {
             vvod = false;
             animator.SetBool("Swim", false);
+        }
+        if (other.tag == "Путь1" && pat.Length == 1 && pat[puti] == other.gameObject)
+        {
+            vto = false;
         }
     }
     /// <summary>

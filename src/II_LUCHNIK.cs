@@ -77,6 +77,7 @@ public class II_LUCHNIK : MonoBehaviour
     public List<GameObject> ostalniye;
     public bool neytral = false;
     private bool pomoh = false;
+    private GameObject pomohs;
     private glazaBandita_dlyadr cub7;
     private glazaBandita_dlyadr cub3;
     private glaza_bandita cub1;
@@ -171,15 +172,16 @@ public class II_LUCHNIK : MonoBehaviour
 				for (int i = 0; i < this.ostalniye.Count; i++)
 				{
 					if (!this.ostalniye[i].gameObject.GetComponent<Bandos>().Luchnik) {
-					// The help flag drops when an ally is idle or dead. A later fighting ally in
-					// the same loop sets it again.
-					if (this.pomoh && this.ostalniye[i].gameObject.GetComponent<II_BANDIT>().vragi == -1 || this.ostalniye[i].gameObject.GetComponent<II_BANDIT>().mertv == 1)
+					// The help flag drops when the ally being helped (pomohs) is idle or dead. A later
+					// fighting ally in the same loop sets it again.
+					if (this.ostalniye[i].gameObject == this.pomohs && (this.pomoh && this.ostalniye[i].gameObject.GetComponent<II_BANDIT>().vragi == -1 || this.ostalniye[i].gameObject.GetComponent<II_BANDIT>().mertv != 0))
 					{
 						this.pomoh = false;
 					}
 					if (this.ostalniye[i].gameObject.GetComponent<II_BANDIT>().vragi != -1 && this.ostalniye[i].gameObject.GetComponent<II_BANDIT>().mertv == 0)
 					{
 						this.pomoh = true;
+						this.pomohs = this.ostalniye[i].gameObject;
 						this.nav.speed = 0.4f;
 							this.nav.SetDestination(this.ostalniye[i].gameObject.transform.position);
 							this.animator.SetTrigger("Run");
@@ -191,13 +193,14 @@ public class II_LUCHNIK : MonoBehaviour
 						}
 					}
 					if (this.ostalniye[i].gameObject.GetComponent<Bandos>().Luchnik) {
-						if (this.pomoh && this.ostalniye[i].gameObject.GetComponent<II_LUCHNIK>().vragi == -1 || this.ostalniye[i].gameObject.GetComponent<II_LUCHNIK>().mertv == 1)
+						if (this.ostalniye[i].gameObject == this.pomohs && (this.pomoh && this.ostalniye[i].gameObject.GetComponent<II_LUCHNIK>().vragi == -1 || this.ostalniye[i].gameObject.GetComponent<II_LUCHNIK>().mertv != 0))
 						{
 							this.pomoh = false;
 						}
 						if (this.ostalniye[i].gameObject.GetComponent<II_LUCHNIK>().vragi != -1 && this.ostalniye[i].gameObject.GetComponent<II_LUCHNIK>().mertv == 0)
 						{
 							this.pomoh = true;
+							this.pomohs = this.ostalniye[i].gameObject;
 							this.nav.speed = 0.4f;
 							this.nav.SetDestination(this.ostalniye[i].gameObject.transform.position);
 							this.animator.SetTrigger("Run");
@@ -753,13 +756,13 @@ public class II_LUCHNIK : MonoBehaviour
 				this.cube5.transform.parent.rotation = new Quaternion(0f, 0f, 0f, 0f);
 				this.Vinos -= 0.5f;
 			}
-			// Every 5 s, cube5's pivot gets an integer from -50 to 49 added to its rotation's y
-			// component, which changes the retreat point.
+			// Every 5 s, cube5's pivot turns by a whole number of degrees from -50 to 49 around y,
+			// which changes the retreat point.
 			this.cubon -= Time.deltaTime;
 			if (this.cubon <= 0f)
 			{
 				this.cubon = 5f;
-				this.cube5.transform.parent.rotation = new Quaternion(this.cube5.transform.parent.rotation.x, this.cube5.transform.parent.rotation.y + (float) UnityEngine.Random.Range(-50, 50), this.cube5.transform.parent.rotation.z, this.cube5.transform.parent.rotation.w);
+				this.cube5.transform.parent.rotation = this.cube5.transform.parent.rotation * Quaternion.Euler(0f, (float) UnityEngine.Random.Range(-50, 50), 0f);
 			}
 			// Standing in a Death trigger drains 0.1 HP per second, so full health lasts 10 s.
 			if (this.fire)
@@ -794,7 +797,7 @@ public class II_LUCHNIK : MonoBehaviour
 		}
 		// Reaching the current waypoint advances to the next one, wrapping to 0 at the end. Only
 		// the active waypoint is left enabled.
-		if (other.tag == "Путь1" && this.pat[this.puti] == other.gameObject && this.pat.Length > 1)
+		if (other.tag == "Путь1" && this.pat.Length > 1 && this.pat[this.puti] == other.gameObject)
 		{
 			this.puti++;
 			if (this.puti == this.pat.Length)
@@ -806,7 +809,7 @@ public class II_LUCHNIK : MonoBehaviour
 		}
 		// With a single waypoint, arriving parks the archer there (vto) until it leaves the
 		// trigger.
-		if (other.tag == "Путь1" && this.pat[this.puti] == other.gameObject && this.pat.Length == 1)
+		if (other.tag == "Путь1" && this.pat.Length == 1 && this.pat[this.puti] == other.gameObject)
 			{
 				this.animator.SetTrigger("Idle");
 				this.nav.speed = 0f;
@@ -916,7 +919,7 @@ public class II_LUCHNIK : MonoBehaviour
 					}
 						}
 				}
-				else if (this.zan2)
+				else if (this.zan2 && this.knight != null)
 				{
 					Vector3 vector2 = this.knight.transform.position - base.transform.position;
 					vector2.y = 0f;

@@ -65,6 +65,7 @@ public class II_RICAR : MonoBehaviour {
 	public GameObject projector;
 	public List<GameObject> ostalniye;
 	private bool pomoh;
+	private GameObject pomohs;
 	public int udari;
 	public GameObject poter;
 	public bool bejit;
@@ -201,8 +202,8 @@ public class II_RICAR : MonoBehaviour {
 					for(int i = 0; i < ostalniye.Count; i++){
 						// With no enemy of its own, the knight runs to any living ally in
 						// ostalniye that has one and copies its attak flag. pomoh marks that it is
-						// helping.
-						if(pomoh == true && ostalniye[i].gameObject.GetComponent<II_RICAR>().vragi == -1 || ostalniye[i].gameObject.GetComponent<II_RICAR>().mertv1 == 1){
+						// helping pomohs, and drops when that ally is idle or dead.
+						if(ostalniye[i].gameObject == pomohs && (pomoh == true && ostalniye[i].gameObject.GetComponent<II_RICAR>().vragi == -1 || ostalniye[i].gameObject.GetComponent<II_RICAR>().mertv1 != 0)){
 							pomoh = false;
 						}
 						if(ostalniye[i].gameObject.GetComponent<II_RICAR>().vragi != -1 && ostalniye[i].gameObject.GetComponent<II_RICAR>().mertv1 == 0){
@@ -210,6 +211,7 @@ public class II_RICAR : MonoBehaviour {
 							nav.destination = ostalniye[i].gameObject.transform.position;
 							animator.SetTrigger("Run");
 							pomoh = true;
+							pomohs = ostalniye[i].gameObject;
 							if(ostalniye[i].gameObject.GetComponent<II_RICAR>().attak == true){
 								attak = true;
 							}
@@ -370,11 +372,11 @@ public class II_RICAR : MonoBehaviour {
 							nav.speed = 0.3f;
 							animator.SetTrigger("Run");
 							poter.SetActive(true);
-							// Instantiate creates a copy, but vrag and destination are set on the
-							// poter prefab itself, not on the copy just spawned.
-							Instantiate(poter,player.transform.position,player.transform.rotation);
+							// vrag is set on the poter prefab before Instantiate, so the copy
+							// carries its owner and draws the knight to itself.
 							poter.GetComponent<PresledovRic>().vrag = gameObject;
 							nav.destination = poter.gameObject.transform.position;
+							Instantiate(poter,player.transform.position,player.transform.rotation);
 							bejit = true;
 						}
 						if(vragi == 1 && bandit != null && bandit.GetComponent<Bandos> ().Luchnik == false && bandit.GetComponent<II_BANDIT> ().mertv == 0 ||
@@ -382,9 +384,9 @@ public class II_RICAR : MonoBehaviour {
 							nav.speed = 0.3f;
 							animator.SetTrigger("Run");
 							poter.SetActive(true);
-							Instantiate(poter,bandit.transform.position,bandit.transform.rotation);
 							poter.GetComponent<PresledovRic>().vrag = gameObject;
 							nav.destination = poter.gameObject.transform.position;
+							Instantiate(poter,bandit.transform.position,bandit.transform.rotation);
 							bejit = true;
 						}
 						zan = false;

@@ -13,9 +13,10 @@ public class Presledov : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Bandos.Luchnik chooses whether the II_LUCHNIK or the II_BANDIT fields are read.
-		if(!vrag.GetComponent<Bandos>().Luchnik){
+		if(vrag==null || !vrag.GetComponent<Bandos>().Luchnik){
 			if(vrag==null || vrag.GetComponent<II_BANDIT>().mertv!=0){
 				Destroy(this.gameObject);
+				return;
 			}
 		}
 		if(vrag.GetComponent<Bandos>().Luchnik){
@@ -27,14 +28,16 @@ public class Presledov : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(!vrag.GetComponent<Bandos>().Luchnik){
+		if(vrag==null || !vrag.GetComponent<Bandos>().Luchnik){
 			if(vrag==null || vrag.GetComponent<II_BANDIT>().mertv!=0){
 				Destroy(this.gameObject);
+				return;
 			}
 		}
 		if(vrag.GetComponent<Bandos>().Luchnik){
 			if(vrag==null || vrag.GetComponent<II_LUCHNIK>().mertv!=0){
 				Destroy(this.gameObject);
+				return;
 			}
 		}
 		if(!vrag.GetComponent<Bandos>().Luchnik){
@@ -43,12 +46,14 @@ public class Presledov : MonoBehaviour {
 			if(vrag.GetComponent<II_BANDIT>().vragi!=-1){
 				vrag.GetComponent<II_BANDIT>().bejit=false;
 				Destroy(this.gameObject);
+				return;
 			}
 		}
 		if(vrag.GetComponent<Bandos>().Luchnik){
 			if(vrag.GetComponent<II_LUCHNIK>().vragi!=-1){
 				vrag.GetComponent<II_LUCHNIK>().bejit=false;
 				Destroy(this.gameObject);
+				return;
 			}
 		}
 		// The destination is sent every frame, so moving this marker moves the chase target.

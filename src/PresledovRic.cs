@@ -20,11 +20,13 @@ public class PresledovRic : MonoBehaviour {
 	void Update () {
 		if(vrag==null || vrag.GetComponent<II_RICAR>().mertv1!=0){
 			Destroy(this.gameObject);
+			return;
 		}
 		// The marker is dropped when the knight has an enemy (vragi other than -1) or vto is true.
 		if(vrag.GetComponent<II_RICAR>().vragi!=-1 || vrag.GetComponent<II_RICAR>().vto){
 			vrag.GetComponent<II_RICAR>().bejit=false;
 				Destroy(this.gameObject);
+				return;
 		}
 		vrag.GetComponent<NavMeshAgent>().SetDestination(this.gameObject.transform.position);
 	}

@@ -148,6 +148,19 @@ public class EnemyTests
    }
 
    [Fact]
+   public void ABanditWithASinglePointRouteRestsThere()
+   {
+      World();
+      var bandit = Play.Get<II_BANDIT>("Bandit");
+      bandit.pat = new[] { bandit.pat[0] };
+      Put("Bandit", 0, 46);
+      Play.Frames(250);
+      Assert.True(Vector3.Distance(bandit.pat[0].transform.position, bandit.transform.position) < 1);
+      Assert.Equal(0, bandit.GetComponent<UnityEngine.AI.NavMeshAgent>().speed);
+      Assert.Empty(Engine.Exceptions);
+   }
+
+   [Fact]
    public void ShieldBlocksTakeStaminaAndDurabilityUntilItBreaks()
    {
       World();
@@ -186,6 +199,10 @@ public class EnemyTests
       Assert.True((bool)Private(bandit, "pomoh"));
       Assert.Equal(archer.transform.position, bandit.GetComponent<UnityEngine.AI.NavMeshAgent>().destination);
       Assert.False(bandit.neytral);
+      // The archer (id 2) dies still fighting: the bandit stops helping it.
+      archer.HP = 0;
+      Play.Frames(2);
+      Assert.False((bool)Private(bandit, "pomoh"));
       Assert.Empty(Engine.Exceptions);
    }
 
@@ -294,6 +311,20 @@ public class EnemyTests
       Assert.Equal(0, archer.vragi);
       Assert.Equal(0.985f, archer.HP, 4);
       Assert.Equal(6, Play.Get<gg_anim>("Player").Exp);
+      Assert.Empty(Engine.Exceptions);
+   }
+
+   [Fact]
+   public void ABlowFromAKnightTheArcherHasNotSeenWoundsIt()
+   {
+      World();
+      var archer = Play.Get<II_LUCHNIK>("Archer");
+      Put("Player", 12, 70);
+      Play.Frames(5);
+      Hit("SwordRic", archer);
+      Assert.True(archer.zan2);
+      Assert.Null(archer.knight);
+      Assert.Equal(0.85f, archer.HP, 4);
       Assert.Empty(Engine.Exceptions);
    }
 
@@ -412,6 +443,26 @@ public class EnemyTests
       Assert.True(knight.bejit);
       var marker = Play.Find("KnightMarker(Clone)");
       Assert.True(Vector3.Distance(new Vector3(30, 0, 60), marker.transform.position) < 0.1f);
+      Assert.Equal(marker.transform.position, knight.GetComponent<UnityEngine.AI.NavMeshAgent>().destination);
+      Assert.Empty(Engine.Exceptions);
+   }
+
+   [Fact]
+   public void KnightSearchesForAnArcherLostBehindTheWall()
+   {
+      World();
+      var knight = Play.Get<II_RICAR>("Knight");
+      knight.transform.position = new Vector3(12, 0, 52);
+      knight.transform.rotation = Quaternion.identity;
+      Play.Frames(30);
+      Assert.Equal(1, knight.vragi);
+      // A prefab holds no scene object: the template's owner is unset until a knight sets it.
+      knight.poter.GetComponent<PresledovRic>().vrag = null;
+      Vector3 at = Play.Find("Archer").transform.position;
+      Play.Find("Wall").transform.position = (knight.transform.position + at) / 2;
+      Play.Frames(10);
+      var marker = Play.Find("KnightMarker(Clone)");
+      Assert.True(Vector3.Distance(at, marker.transform.position) < 0.5f);
       Assert.Equal(marker.transform.position, knight.GetComponent<UnityEngine.AI.NavMeshAgent>().destination);
       Assert.Empty(Engine.Exceptions);
    }
