@@ -97,7 +97,7 @@ public class Peretask : MonoBehaviour {
 				transform.GetChild (0).GetChild (0).GetChild (1).GetChild (0).localRotation = new Quaternion (0.2f, 0, 0, 1);
 				transform.GetChild (0).GetChild (0).GetChild (1).localRotation = new Quaternion (0, 0, 0, 1f);
 				// Neck keeps the head's local rotation from before the carry pose overwrites it.
-				// The drop branch puts it back at line 215.
+				// The drop branch puts it back, only once this pose was set (hand cleared).
 				Neck = gameObject.transform.GetChild(0).GetChild(0).GetChild(0).localRotation;
 				transform.GetChild (0).GetChild (0).GetChild (0).localRotation = new Quaternion (0.3f, 0.9f, 0.2f, -0.1f);
 				transform.GetChild (0).GetChild (0).GetChild (1).GetChild(0).GetComponent<Rigidbody>().isKinematic = true;
@@ -126,11 +126,11 @@ public class Peretask : MonoBehaviour {
 
 			} else {
 				// Each frame of the hand phase, the body snaps to the Hand position and takes only
-				// the yaw-related components of the Hand rotation, offset by 90. The limb
+				// the Hand's yaw, turned a further 90 degrees about y. The limb
 				// positions are then pinned back to their captured values so the joints cannot
 				// drift.
 				transform.position = Hand.transform.position;
-				transform.rotation = new Quaternion (0, Hand.transform.rotation.y + 90, 0, Hand.transform.rotation.w);
+				transform.rotation = Quaternion.Euler (0, Hand.transform.eulerAngles.y + 90, 0);
 
 				transform.GetChild (1).GetChild (0).transform.localPosition = signs [1];
 				transform.GetChild (2).GetChild (0).transform.localPosition = signs [3];
@@ -147,19 +147,20 @@ public class Peretask : MonoBehaviour {
 			Vector3 q = Vector3.RotateTowards (player.transform.forward, this.transform.position - player.transform.position, 10f * Time.deltaTime, 0.0F);
 			Quaternion targetRot = Quaternion.LookRotation (q);
 			// The player keeps turning and walking until the rotation y difference is within 0.07
-			// and the player is within 1 unit of the body.
-			if (Mathf.Abs (targetRot.y - player.transform.rotation.y) > 0.07f || Vector3.Distance(transform.position,player.transform.position) > 1f) {
+			// (the player's rotation taken with the sign that faces targetRot, as q and -q are the
+			// same turn) and the player is within 1 unit of the body.
+			if (Mathf.Abs (targetRot.y - player.transform.rotation.y * Mathf.Sign (Quaternion.Dot (targetRot, player.transform.rotation))) > 0.07f || Vector3.Distance(transform.position,player.transform.position) > 1f) {
 				// The factor is fixedDeltaTime * 500. With a 0.02 fixed step, that is 10, which
 				// Slerp clamps to 1, so the turn snaps. The position factor is 0.02 * 2.5 = 0.05,
 				// which closes 5% of the gap per frame.
 				player.transform.rotation = Quaternion.Slerp (player.transform.rotation, new Quaternion (player.transform.rotation.x, targetRot.y, player.transform.rotation.z, targetRot.w), Time.fixedDeltaTime * 500);
-                player.transform.position = Vector3.Slerp(player.transform.position, new Vector3(transform.position.x, player.transform.position.y, transform.position.z), Time.fixedDeltaTime * 2.5f);
+                player.transform.position = Vector3.Lerp(player.transform.position, new Vector3(transform.position.x, player.transform.position.y, transform.position.z), Time.fixedDeltaTime * 2.5f);
                 player.GetComponent<gg_anim>().moveVector = new Vector3(0, 0, 1);
 				if (!player.GetComponent<gg_anim> ().animator.GetCurrentAnimatorStateInfo (0).IsName ("Idle")) {
 					player.GetComponent<gg_anim> ().animator.SetTrigger ("Idle");
 				}
 			}
-			if (Mathf.Abs (targetRot.y - player.transform.rotation.y) <= 0.07f && Vector3.Distance(transform.position,player.transform.position) <= 1f) {
+			if (Mathf.Abs (targetRot.y - player.transform.rotation.y * Mathf.Sign (Quaternion.Dot (targetRot, player.transform.rotation))) <= 0.07f && Vector3.Distance(transform.position,player.transform.position) <= 1f) {
 				if (!player.GetComponent<Animator> ().GetBool ("GetMan")) {
 					player.GetComponent<Animator> ().SetBool ("GetMan", true);
 				}
@@ -200,10 +201,10 @@ public class Peretask : MonoBehaviour {
 							transform.GetChild (0).GetChild (0).GetChild (0).GetChild (0).GetComponent<SphereCollider> ().isTrigger = true;
 
 							transform.position = Hand.transform.position;
-							transform.rotation = new Quaternion (0, Hand.transform.rotation.y + 90, 0, Hand.transform.rotation.w);
+							transform.rotation = Quaternion.Euler (0, Hand.transform.eulerAngles.y + 90, 0);
 
-							// Saved before the spine joint is rebound to the Hand. Line 103 puts
-							// these values back.
+							// Saved before the spine joint is rebound to the Hand. The Hips branch
+							// puts these values back.
 							forspine = transform.GetChild (0).GetComponent<CharacterJoint> ().connectedBody;
 							transform.GetChild (0).GetComponent<CharacterJoint> ().connectedBody = Hand.GetComponent<Rigidbody> ();
 							spinej = transform.GetChild (0).GetComponent<CharacterJoint> ().connectedAnchor;
@@ -258,7 +259,7 @@ public class Peretask : MonoBehaviour {
 					transform.GetChild (0).GetChild (0).GetChild (0).GetChild (0).GetComponent<CharacterJoint> ().connectedAnchor = anchor [8];
 
 
-					gameObject.transform.GetChild(0).GetChild(0).GetChild(0).localRotation = Neck;
+					if (!hand) gameObject.transform.GetChild(0).GetChild(0).GetChild(0).localRotation = Neck;
 				player.GetComponent<gg_anim> ().Soobschenie.SetActive (true);
 				GetComponent <BoxCollider> ().isTrigger = false;
 				// The root joint added during pickup is removed, and the body goes back under the
@@ -314,11 +315,11 @@ public class Peretask : MonoBehaviour {
 			srab = true;
 		}
 		// Second path into the carry state. It fires only while the Animator bool GetMan is set,
-		// nothing has been picked up yet (busy), and no drop has happened since the last press
-		// (wasfin). It uses a one second hand phase, while the path above uses 0.8 seconds.
-		// Whichever path reaches nakl <= 0 first sets busy, which keeps the other from starting
-		// again.
-		if (player.GetComponent<Animator> ().GetBool ("GetMan") && !busy && !wasfin) {
+		// this body was pressed (rotate), nothing has been picked up yet (busy), and no drop has
+		// happened since the last press (wasfin). It uses a one second hand phase, while the path
+		// above uses 0.8 seconds. Whichever path reaches nakl <= 0 first sets busy, which keeps the
+		// other from starting again.
+		if (player.GetComponent<Animator> ().GetBool ("GetMan") && rotate && !busy && !wasfin) {
 			nakl -= Time.deltaTime;
 			if (nakl <= 0) {
 				busy = true;
@@ -355,7 +356,7 @@ public class Peretask : MonoBehaviour {
 				transform.GetChild (0).GetComponent<CharacterJoint> ().connectedBody = Hand.GetComponent<Rigidbody> ();
 				spinej = transform.GetChild (0).GetComponent<CharacterJoint> ().connectedAnchor;
 				transform.position = Hand.transform.position;
-				transform.rotation = new Quaternion (0, Hand.transform.rotation.y + 90, 0, Hand.transform.rotation.w);
+				transform.rotation = Quaternion.Euler (0, Hand.transform.eulerAngles.y + 90, 0);
 				
 			}
 		} 

@@ -225,6 +225,7 @@ public class PlayerTests
       Transform body = Play.Find("Body").transform;
       Assert.True(Gg.animator.GetBool("GetMan"));
       Assert.Equal(Play.Find("Player/RightHand").transform.position, body.position);
+      Assert.Equal(Play.Find("Player/RightHand").transform.eulerAngles.y + 90, body.eulerAngles.y, 0.1f);
       Play.Frames(60);
       Assert.Same(Play.Find("Player/Hips").transform, body.parent);
       Play.Press("Podbor", 100);
@@ -234,6 +235,31 @@ public class PlayerTests
          Assert.False(Play.Get<Rigidbody>(part).isKinematic);
       Assert.Equal(0.1f, body.position.y, 2);
       Assert.True(Vector3.Distance(body.position, body.GetChild(0).position) < 1);
+      Assert.Empty(Engine.Exceptions);
+   }
+
+   [Fact]
+   public void BodyLyingSouthWestIsLiftedToo()
+   {
+      World();
+      Move("Player", -9, 0, 20);
+      Play.Press("Podbor", 100);
+      Assert.Same(Play.Find("Player/Hips").transform, Play.Find("Body").transform.parent);
+   }
+
+   [Fact]
+   public void CarryingOneBodyLeavesAnotherLying()
+   {
+      World();
+      var other = Object.Instantiate(Play.Find("Body"), new Vector3(-10, 0.1f, 28), Quaternion.identity).GetComponent<Peretask>();
+      // A second body as a scene would place it: its rest lists are filled on its first frame.
+      other.signs.Clear();
+      other.anchor.Clear();
+      Move("Player", -10, 0, 16);
+      Play.Press("Podbor", 100);
+      Assert.Same(Play.Find("Player/Hips").transform, Play.Find("Body").transform.parent);
+      Assert.Null(other.transform.parent);
+      Assert.Equal(new Vector3(-10, 0.1f, 28), other.transform.position);
       Assert.Empty(Engine.Exceptions);
    }
 
