@@ -97,6 +97,12 @@ public class Changehoursofday : MonoBehaviour
                     mat.SetTexture("_RightTex", skyboxes[15]);
                     mat.SetTexture("_UpTex", skyboxes[16]);
                     mat.SetTexture("_DownTex", skyboxes[17]);
+                    mat.SetTexture("_FrontTex2", skyboxes[6]);
+                    mat.SetTexture("_BackTex2", skyboxes[7]);
+                    mat.SetTexture("_LeftTex2", skyboxes[8]);
+                    mat.SetTexture("_RightTex2", skyboxes[9]);
+                    mat.SetTexture("_UpTex2", skyboxes[10]);
+                    mat.SetTexture("_DownTex2", skyboxes[11]);
                     currentmat = 0.8f;
                     directionalLight.gameObject.GetComponent<Light>().intensity = 0;
                     mat.SetFloat("_Blend", currentmat);
@@ -280,8 +286,8 @@ public class Changehoursofday : MonoBehaviour
                     RenderSettings.skybox = mat;
                 }
                 // Night texture set is swapped in once per entry into this band, detected by the
-                // last face.
-                if (mat.GetTexture("_DownTex2") != skyboxes[11] || first)
+                // first set's last face (from 0-2 on, the second set already holds the night).
+                if (mat.GetTexture("_DownTex") != skyboxes[23] || first)
                 {
                     mat.SetTexture("_FrontTex", skyboxes[18]);
                     mat.SetTexture("_BackTex", skyboxes[19]);

@@ -1153,7 +1153,7 @@ public class Horse : MonoBehaviour {
                                                 // Turning toward the camera-relative input
                                                 // direction. The horse's own x part of the rotation
                                                 // is kept.
-                                                horse.transform.rotation = Quaternion.Lerp(horse.transform.rotation, new Quaternion(horse.transform.rotation.x, ps.y, ps.z, ps.w), Time.fixedDeltaTime * 8f);
+                                                horse.transform.rotation = Quaternion.Lerp(horse.transform.rotation, new Quaternion(horse.transform.rotation.x, ps.y, ps.z, ps.w), Time.deltaTime * 8f);
 
 
 
@@ -1279,7 +1279,7 @@ public class Horse : MonoBehaviour {
 								if (vrement == false) {
 									                          
 
-									horse.transform.rotation = Quaternion.Lerp (horse.transform.rotation, qi * horse.transform.rotation, Time.fixedDeltaTime * 8f);
+									horse.transform.rotation = Quaternion.Lerp (horse.transform.rotation, qi * horse.transform.rotation, Time.deltaTime * 8f);
 									if (dvig == 1)
 									{
 										if (CnInputManager.GetButton("Podbor") == false && slez == 0.5f && player.transform.parent == horse.transform)
@@ -1289,7 +1289,7 @@ public class Horse : MonoBehaviour {
 	                              
 
 									if (zalez == 1) {
-										player.transform.rotation = Quaternion.Lerp (player.transform.rotation, horse.transform.rotation, Time.fixedDeltaTime * 2f);
+										player.transform.rotation = Quaternion.Lerp (player.transform.rotation, horse.transform.rotation, Time.deltaTime * 2f);
 									}
 								
 								}
@@ -1305,8 +1305,8 @@ public class Horse : MonoBehaviour {
 					horse.transform.rotation = new Quaternion (0f, horse.transform.rotation.y, 0f, horse.transform.rotation.w);
 				}
 
-				// Gravity runs when not jumping, and also in the last 0.2 of a jump. If more than
-				// one block runs, cc.Move is called more than once in a frame.
+				// Gravity runs when not jumping, and also in the last 0.2 of a jump; without a rider
+				// also earlier in a jump. At most one block runs in a frame.
 				if (prig == false) {
 					if (player != null) {
 						if (!animator.GetCurrentAnimatorStateInfo (0).IsName ("jump_only")) {
@@ -1332,7 +1332,7 @@ public class Horse : MonoBehaviour {
 				}
 
 					if (player != null) {
-						if (player.GetComponent<gg_anim>().horse == false) {
+						if (player.GetComponent<gg_anim>().horse == false && prig == true && pr > 0.2f) {
 							if (!animator.GetCurrentAnimatorStateInfo (0).IsName ("jump_only")) {
 								
 								Gravity ();

@@ -88,7 +88,7 @@ public class LeftFoot : MonoBehaviour
 			if (other.tag == "Grass" && vvode) {
 				source.Stop ();
 				source.PlayOneShot (audio [Random.Range (6, 7)], 0.4f);
-			} else if (other.tag == "Grass"&&!vvode) {
+			} else if (other.tag == "Grass"&&!vvode&&!vpeske) {
 				source.Stop ();
 				source.PlayOneShot (audio [Random.Range (0, 1)], 0.4f);
 			}

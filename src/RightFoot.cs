@@ -116,7 +116,7 @@ public class RightFoot : MonoBehaviour
                 source.Stop();
                 source.PlayOneShot(audio[UnityEngine.Random.Range(6,7)],0.4f);
             }
-            else if(other.tag=="Grass"&&!vvode)
+            else if(other.tag=="Grass"&&!vvode&&!vpeske)
             {
                 
                 source.Stop();

@@ -11,7 +11,7 @@ public class Stoyat : MonoBehaviour
   public bool hn;
   void Update()
   {
-      for(int i=0;i<ssd.Count;i++)
+      for(int i=ssd.Count-1;i>=0;i--)
       {
           if(ssd[i].activeInHierarchy==false||ssd[i].gameObject==transform.parent.gameObject||ssd[i].name=="arrow(Clone)")
           {
@@ -55,7 +55,7 @@ public class Stoyat : MonoBehaviour
   {
       if(other.gameObject.layer==10||other.gameObject.layer==12||other.gameObject.layer==13||other.gameObject.layer==14)
       {
-          for(int i=0;i<ssd.Count;i++)
+          for(int i=ssd.Count-1;i>=0;i--)
           {
               if(other.gameObject==ssd[i])
               {

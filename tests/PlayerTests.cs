@@ -114,6 +114,16 @@ public class PlayerTests
    }
 
    [Fact]
+   public void AnotherFootOnSandKeepsTheSandStepOnGrass()
+   {
+      World();
+      Play.Get<LeftFoot>("LeftFoot").isplayer = false;
+      Move("Player", -16, 0, 0);
+      Walk("Horizontal", 1, 110);
+      Assert.Equal("step4", Last("LeftFoot").name);
+   }
+
+   [Fact]
    public void HandsFeelTheRailAndTheBodyHearsWater()
    {
       World();

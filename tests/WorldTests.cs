@@ -18,6 +18,8 @@ public class WorldTests
       Play.Scene(1);
       Play.Frames(1);
       Assert.Equal(0, Play.Get<Light>("Sun").intensity);
+      // The first night blends toward the night set, as after 22-24.
+      Assert.Equal("sky11", Day.mat.GetTexture("_DownTex2").name);
       Day.currentTime = 0.2f;
       Play.Frames(1);
       Assert.Equal(4.8f, Day.h, 3);
