@@ -915,7 +915,7 @@ public class II_BANDIT : MonoBehaviour
             }
         }
         // zah == 0 means not blocking, so hits land on HP. Player hits mark the player as the
-        // target. "SwordRic" is a knight hit and marks a knight as the target.
+        // target. "SwordRic" is a knight hit and marks the knight as the target once one is known.
         if (zah == 0)
         {
             // udar
@@ -967,9 +967,12 @@ public class II_BANDIT : MonoBehaviour
                 nav.speed = 0;
                 animator.SetTrigger("Uron");
                 udari++;
-                vragi = 1;
-                zan2 = true;
-                zan = true;
+                if (knight != null)
+                {
+                    vragi = 1;
+                    zan2 = true;
+                    zan = true;
+                }
                 source.Stop();
                 source.PlayOneShot(audio[3], 0.3f);
             }
@@ -1029,9 +1032,12 @@ public class II_BANDIT : MonoBehaviour
                 }
                 if (other.tag == "SwordRic")
                 {
-                    vragi = 1;
-                    zan2 = true;
-                    zan = true;
+                    if (knight != null)
+                    {
+                        vragi = 1;
+                        zan2 = true;
+                        zan = true;
+                    }
                     Vinos -= 0.5f;
                     timers = 2;
                     animator.SetTrigger("Urzah");

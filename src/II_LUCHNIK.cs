@@ -862,9 +862,12 @@ public class II_LUCHNIK : MonoBehaviour
 			this.HP -= 0.15f;
 			this.nav.speed = 0f;
 			this.animator.SetTrigger("Uron");
-			this.vragi = 1;
-			this.zan2 = true;
-			this.zan = true;
+			if (this.knight != null)
+			{
+				this.vragi = 1;
+				this.zan2 = true;
+				this.zan = true;
+			}
 			this.source.Stop();
 			this.source.PlayOneShot(this.audio[1], 0.3f);
 		}

@@ -319,12 +319,19 @@ public class EnemyTests
    {
       World();
       var archer = Play.Get<II_LUCHNIK>("Archer");
+      var bandit = Play.Get<II_BANDIT>("Bandit");
       Put("Player", 12, 70);
       Play.Frames(5);
       Hit("SwordRic", archer);
-      Assert.True(archer.zan2);
+      Hit("SwordRic", bandit);
       Assert.Null(archer.knight);
+      Assert.False(archer.zan2);
       Assert.Equal(0.85f, archer.HP, 4);
+      // Wounded but not fixed on a knight it does not know, the bandit still goes for the player.
+      Assert.Equal(0.85f, bandit.HP, 4);
+      Put("Player", 0, 45);
+      Play.Frames(20);
+      Assert.Equal(0, bandit.vragi);
       Assert.Empty(Engine.Exceptions);
    }
 
