@@ -436,8 +436,8 @@ public class EnemyTests
       Assert.Empty(Engine.Exceptions);
    }
 
-   [Fact]
-   public void KnightSearchesForALostLiveArcher()
+   // The knight set down facing the archer, until it takes the archer as its enemy.
+   static II_RICAR KnightAfterTheArcher()
    {
       World();
       var knight = Play.Get<II_RICAR>("Knight");
@@ -445,6 +445,13 @@ public class EnemyTests
       knight.transform.rotation = Quaternion.identity;
       Play.Frames(30);
       Assert.Equal(1, knight.vragi);
+      return knight;
+   }
+
+   [Fact]
+   public void KnightSearchesForALostLiveArcher()
+   {
+      var knight = KnightAfterTheArcher();
       Put("Archer", 30, 60);
       Play.Frames(3);
       Assert.True(knight.bejit);
@@ -457,12 +464,7 @@ public class EnemyTests
    [Fact]
    public void KnightSearchesForAnArcherLostBehindTheWall()
    {
-      World();
-      var knight = Play.Get<II_RICAR>("Knight");
-      knight.transform.position = new Vector3(12, 0, 52);
-      knight.transform.rotation = Quaternion.identity;
-      Play.Frames(30);
-      Assert.Equal(1, knight.vragi);
+      var knight = KnightAfterTheArcher();
       // A prefab holds no scene object: the template's owner is unset until a knight sets it.
       knight.poter.GetComponent<PresledovRic>().vrag = null;
       Vector3 at = Play.Find("Archer").transform.position;
