@@ -44,6 +44,7 @@ public class Peretask : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		bool counted = false;
 		// Hand phase of the carry. time counts down each frame. Until it reaches zero, the body
 		// follows the Hand. After that, it is parented to Hips once, because hand is cleared at
 		// the end of that branch.
@@ -168,6 +169,7 @@ public class Peretask : MonoBehaviour {
 				// press. The body attaches to the hand only after about one second has passed.
 				if (player.GetComponent<Animator>().GetBool("GetMan")) {
 						nakl -= Time.deltaTime;
+						counted = true;
 						// Every ragdoll part becomes kinematic and its collider a trigger. The
 						// carried body then follows the Hand without physics pushing it or
 						// colliding with the player.
@@ -317,10 +319,12 @@ public class Peretask : MonoBehaviour {
 		// Second path into the carry state. It fires only while the Animator bool GetMan is set,
 		// this body was pressed (rotate), nothing has been picked up yet (busy), and no drop has
 		// happened since the last press (wasfin). It uses a one second hand phase, while the path
-		// above uses 0.8 seconds. Whichever path reaches nakl <= 0 first sets busy, which keeps the
-		// other from starting again.
+		// above uses 0.8 seconds. Both count down the same nakl, once a frame (counted), and
+		// whichever path reaches nakl <= 0 first sets busy, which keeps the other from starting again.
 		if (player.GetComponent<Animator> ().GetBool ("GetMan") && rotate && !busy && !wasfin) {
-			nakl -= Time.deltaTime;
+			if (!counted) {
+				nakl -= Time.deltaTime;
+			}
 			if (nakl <= 0) {
 				busy = true;
 				rotate = false;

@@ -231,7 +231,7 @@ public class PlayerTests
       Move("Player", -10, 0, 16);
       Play.Frames(1);
       Assert.True(Gg.Soobschenie.activeSelf);
-      Play.Press("Podbor", 40);
+      Play.Press("Podbor", 65);
       Transform body = Play.Find("Body").transform;
       Assert.True(Gg.animator.GetBool("GetMan"));
       Assert.Equal(Play.Find("Player/RightHand").transform.position, body.position);
@@ -253,7 +253,7 @@ public class PlayerTests
    {
       World();
       Move("Player", -9, 0, 20);
-      Play.Press("Podbor", 100);
+      Play.Press("Podbor", 110);
       Assert.Same(Play.Find("Player/Hips").transform, Play.Find("Body").transform.parent);
    }
 
@@ -266,7 +266,7 @@ public class PlayerTests
       other.signs.Clear();
       other.anchor.Clear();
       Move("Player", -10, 0, 16);
-      Play.Press("Podbor", 100);
+      Play.Press("Podbor", 110);
       Assert.Same(Play.Find("Player/Hips").transform, Play.Find("Body").transform.parent);
       Assert.Null(other.transform.parent);
       Assert.Equal(new Vector3(-10, 0.1f, 28), other.transform.position);
