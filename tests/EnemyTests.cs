@@ -50,7 +50,7 @@ public class EnemyTests
    }
 
    [Fact]
-   public void W16_BanditSeesTheWalkingPlayerChasesAndAttacks()
+   public void BanditSeesTheWalkingPlayerChasesAndAttacks()
    {
       World();
       var bandit = Play.Get<II_BANDIT>("Bandit");
@@ -101,7 +101,7 @@ public class EnemyTests
    }
 
    [Fact]
-   public void W17_BehindTheWallTheBanditLosesThePlayerAndSearchesTheMarker()
+   public void BehindTheWallTheBanditLosesThePlayerAndSearchesTheMarker()
    {
       World();
       var bandit = Play.Get<II_BANDIT>("Bandit");
@@ -126,7 +126,7 @@ public class EnemyTests
    }
 
    [Fact]
-   public void W18_BanditPatrolsAndTakesHits()
+   public void BanditPatrolsAndTakesHits()
    {
       World();
       var bandit = Play.Get<II_BANDIT>("Bandit");
@@ -230,7 +230,7 @@ public class EnemyTests
    }
 
    [Fact]
-   public void W19_ArcherShootsAPooledArrowThatPinsAndReturns()
+   public void ArcherShootsAPooledArrowThatPinsAndReturns()
    {
       World();
       var archer = Play.Get<II_LUCHNIK>("Archer");
@@ -359,7 +359,7 @@ public class EnemyTests
    }
 
    [Fact]
-   public void W20_KnightIsPeacefulUntilHitThenAttacks()
+   public void KnightIsPeacefulUntilHitThenAttacks()
    {
       World();
       var knight = Play.Get<II_RICAR>("Knight");
@@ -499,7 +499,7 @@ public class EnemyTests
    }
 
    [Fact]
-   public void W21_EnemySavesLoadBackHpPositionAndDeath()
+   public void EnemySavesLoadBackHpPositionAndDeath()
    {
       World();
       Play.Frames(5);
@@ -532,7 +532,7 @@ public class EnemyTests
    }
 
    [Fact]
-   public void W22_LockOnTakesTheNearestEnemyAndSmenaTheNext()
+   public void LockOnTakesTheNearestEnemyAndSmenaTheNext()
    {
       World();
       Put("Player", 6, 54);

@@ -50,7 +50,7 @@ public class HorseTests
       Play.Frames(1);
    }
 
-   [Fact] // W11
+   [Fact]
    public void WalkingUpShowsThePromptAndHoldingPodborMounts()
    {
       Play.Scene(1);
@@ -97,7 +97,7 @@ public class HorseTests
       Assert.Empty(Engine.Exceptions);
    }
 
-   [Fact] // W12
+   [Fact]
    public void RidingWalksAtFourGallopsAtEightAndTheStoneStopsIt()
    {
       Play.Scene(1);
@@ -159,7 +159,7 @@ public class HorseTests
       Assert.Empty(Engine.Exceptions);
    }
 
-   [Fact] // W13
+   [Fact]
    public void HoldingPodborAtAStandstillDismounts()
    {
       Play.Scene(1);
@@ -237,7 +237,7 @@ public class HorseTests
       Assert.Empty(Engine.Exceptions);
    }
 
-   [Fact] // W14
+   [Fact]
    public void SwordsAndADeathVolumeKillTheHorseAndItGoesRagdoll()
    {
       Play.Scene(1);
@@ -288,7 +288,7 @@ public class HorseTests
       Assert.Empty(Engine.Exceptions);
    }
 
-   [Fact] // W15
+   [Fact]
    public void BothSlotsSaveAndLoadRidingHealthAndPlace()
    {
       Play.Scene(1);

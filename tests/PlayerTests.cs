@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The player's jobs in the world scene (W3, W5-W10), driven as the example's user would.
+// The player's jobs in the world scene, driven as the example's user would.
 public class PlayerTests
 {
    static gg_anim Gg => Play.Get<gg_anim>("Player");
@@ -28,7 +28,7 @@ public class PlayerTests
    static AudioClip Last(string name) => Play.Get<AudioSource>(name).lastPlayed;
 
    [Fact]
-   public void W3_EnteringTheZoneSetsTheCaptionByLanguage()
+   public void EnteringTheZoneSetsTheCaptionByLanguage()
    {
       World(("Lan:", 2));
       Move("Player", -6, 0, 0);
@@ -49,7 +49,7 @@ public class PlayerTests
    }
 
    [Fact]
-   public void W5_AxesWalkThePlayerAndUskorenRuns()
+   public void AxesWalkThePlayerAndUskorenRuns()
    {
       World();
       CnInputManager.SetAxis("Vertical", 1);
@@ -91,7 +91,7 @@ public class PlayerTests
    }
 
    [Fact]
-   public void W6_StepOntoGrassPlaysAStep()
+   public void StepOntoGrassPlaysAStep()
    {
       World();
       Move("Player", -7, 0, 0);
@@ -141,7 +141,7 @@ public class PlayerTests
    }
 
    [Fact]
-   public void W7_HpSavedAndASlotLoadsOnce()
+   public void HpSavedAndASlotLoadsOnce()
    {
       World(("Najato1:", 1), ("HP1:", 0.25f));
       Assert.Equal(0.25f, Gg.HP);
@@ -186,7 +186,7 @@ public class PlayerTests
    }
 
    [Fact]
-   public void W8_PodborPicksTheHerb()
+   public void PodborPicksTheHerb()
    {
       World();
       Move("Player", -10, 0, 11.5f);
@@ -225,7 +225,7 @@ public class PlayerTests
    }
 
    [Fact]
-   public void W9_PodborCarriesTheBodyAndDropsIt()
+   public void PodborCarriesTheBodyAndDropsIt()
    {
       World();
       Move("Player", -10, 0, 16);
@@ -274,7 +274,7 @@ public class PlayerTests
    }
 
    [Fact]
-   public void W10_SlotWritesTheListAndClickRecordsIt()
+   public void SlotWritesTheListAndClickRecordsIt()
    {
       World();
       var shown = new StringWriter();

@@ -13,7 +13,7 @@ public class WorldTests
       Assert.True(Vector3.Distance(expected, actual) < within, $"{actual} is not near {expected}");
 
    [Fact]
-   public void W1_DayNightCycleRunsSkyLightSunAndMoon()
+   public void DayNightCycleRunsSkyLightSunAndMoon()
    {
       Play.Scene(1);
       Play.Frames(1);
@@ -88,7 +88,7 @@ public class WorldTests
    }
 
    [Fact]
-   public void W2_BirdsByHourMoonAndCameraFollowThePlayer()
+   public void BirdsByHourMoonAndCameraFollowThePlayer()
    {
       Play.Scene(1);
       Play.Frames(1);
@@ -111,7 +111,7 @@ public class WorldTests
    }
 
    [Fact]
-   public void W4_GraphicsLevelAndCaveOverlay()
+   public void GraphicsLevelAndCaveOverlay()
    {
       Play.Scene(1, ("Grafika:", 5), ("Dist:", 0.8f));
       Play.Frames(1);
@@ -148,7 +148,7 @@ public class WorldTests
    }
 
    [Fact]
-   public void W23_WaterWobblesAndRestoresAndOnlyAFastHitDents()
+   public void WaterWobblesAndRestoresAndOnlyAFastHitDents()
    {
       Play.Scene(1);
       Mesh water = Play.Get<MeshFilter>("Lake").sharedMesh;
