@@ -130,7 +130,7 @@ public class Changehoursofday : MonoBehaviour
                     currentmat = 0.4f;
 
                 }
-                else if ((h >= 3.5 && h < 4 && currentmat != 0.2f) || (h >= 3.5 && h < 4 && first))
+                else if ((h >= 3.5f && h < 4 && currentmat != 0.2f) || (h >= 3.5f && h < 4 && first))
                 {
                     currentmat = 0.2f;
                 }

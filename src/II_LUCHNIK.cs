@@ -322,7 +322,7 @@ public class II_LUCHNIK : MonoBehaviour
 							this.poter.GetComponent<Presledov>().vrag = base.gameObject;
 							this.nav.SetDestination(this.poter.gameObject.transform.position);
 							this.bejit = true;
-							UnityEngine.Object.Instantiate<GameObject>(this.poter, this.player.transform.position, this.player.transform.rotation);
+							Instantiate(this.poter, this.player.transform.position, this.player.transform.rotation);
 						}
 						if (this.vragi == 1 && this.knight.GetComponent<II_RICAR>().mertv1 == 0 && !this.ide)
 						{
@@ -333,7 +333,7 @@ public class II_LUCHNIK : MonoBehaviour
 							this.poter.GetComponent<Presledov>().vrag = base.gameObject;
 							this.nav.SetDestination(this.poter.gameObject.transform.position);
 							this.bejit = true;
-							UnityEngine.Object.Instantiate<GameObject>(this.poter, this.knight.transform.position, this.knight.transform.rotation);
+							Instantiate(this.poter, this.knight.transform.position, this.knight.transform.rotation);
 						}
 						this.zan = false;
 						this.zan1 = false;
@@ -366,7 +366,7 @@ public class II_LUCHNIK : MonoBehaviour
 							this.poter.SetActive(true);
 							this.poter.GetComponent<Presledov>().vrag = base.gameObject;
 							this.nav.SetDestination(this.poter.gameObject.transform.position);
-							UnityEngine.Object.Instantiate<GameObject>(this.poter, this.player.transform.position, this.player.transform.rotation);
+							Instantiate(this.poter, this.player.transform.position, this.player.transform.rotation);
 						} 
 						if (this.vragi == 1 && this.knight.GetComponent<II_RICAR>().mertv1 == 0 && !this.ide)
 						{
@@ -376,7 +376,7 @@ public class II_LUCHNIK : MonoBehaviour
 							this.poter.SetActive(true);
 							this.poter.GetComponent<Presledov>().vrag = base.gameObject;
 							this.nav.SetDestination(this.poter.gameObject.transform.position);
-							UnityEngine.Object.Instantiate<GameObject>(this.poter, this.knight.transform.position, this.knight.transform.rotation);
+							Instantiate(this.poter, this.knight.transform.position, this.knight.transform.rotation);
 						}
 						this.nav.speed = 0f;
 						this.uje = 1;
@@ -440,7 +440,7 @@ public class II_LUCHNIK : MonoBehaviour
 					this.poter.GetComponent<Presledov>().vrag = base.gameObject;
 					this.nav.SetDestination(this.poter.gameObject.transform.position);
 					this.bejit = true;
-					UnityEngine.Object.Instantiate<GameObject>(this.poter, this.player.transform.position, this.player.transform.rotation);
+					Instantiate(this.poter, this.player.transform.position, this.player.transform.rotation);
 				}
 				this.zan = false;
 				this.zan1 = false;
@@ -526,7 +526,7 @@ public class II_LUCHNIK : MonoBehaviour
 						this.poter.GetComponent<Presledov>().vrag = base.gameObject;
 						this.nav.SetDestination(this.poter.gameObject.transform.position);
 						this.bejit = true;
-						UnityEngine.Object.Instantiate<GameObject>(this.poter, this.player.transform.position, this.player.transform.rotation);
+						Instantiate(this.poter, this.player.transform.position, this.player.transform.rotation);
 						this.zan = false;
 				}
 				// A crouch-cube sighting is acted on only when the archer has stamina, is out of
@@ -585,7 +585,7 @@ public class II_LUCHNIK : MonoBehaviour
 							this.poter.GetComponent<Presledov>().vrag = base.gameObject;
 							this.nav.SetDestination(this.poter.gameObject.transform.position);
 							this.bejit = true;
-							UnityEngine.Object.Instantiate<GameObject>(this.poter, this.player.transform.position, this.player.transform.rotation);
+							Instantiate(this.poter, this.player.transform.position, this.player.transform.rotation);
 						this.zan = false;
 					}
 				} 
@@ -626,7 +626,7 @@ public class II_LUCHNIK : MonoBehaviour
 					this.poter.GetComponent<Presledov>().vrag = base.gameObject;
 					this.nav.SetDestination(this.poter.gameObject.transform.position);
 					this.bejit = true;
-					UnityEngine.Object.Instantiate<GameObject>(this.poter, this.knight.transform.position, this.knight.transform.rotation);
+					Instantiate(this.poter, this.knight.transform.position, this.knight.transform.rotation);
 				this.zan2 = false;
 				this.zan = false;
 				}
@@ -650,7 +650,7 @@ public class II_LUCHNIK : MonoBehaviour
 			}
 			// Shooting happens only between 5 and 20 units away. Closer than that, the retreat
 			// logic takes over. At most one arrow is released per reset cycle.
-			if ((double)this.dist <= 20.0 && this.ujes == 0 && (double)this.dist > 5.0 && !this.player.GetComponent<gg_anim>().mertv && !this.pregrada && !this.vvod && !this.bejit && this.vragi==0 && !this.ide && !this.reset)
+			if (this.dist <= 20f && this.ujes == 0 && this.dist > 5f && !this.player.GetComponent<gg_anim>().mertv && !this.pregrada && !this.vvod && !this.bejit && this.vragi==0 && !this.ide && !this.reset)
 			{
 				this.nav.speed = 0f;
 				this.animator.SetTrigger("Shoot");
@@ -684,7 +684,7 @@ public class II_LUCHNIK : MonoBehaviour
 				this.timer = 1.15f;
 				this.povorot = true;
 			}
-			if ((double)this.dist <= 20.0 && this.ujes == 0 && (double)this.dist > 5.0)
+			if (this.dist <= 20f && this.ujes == 0 && this.dist > 5f)
 			{
 				if (this.cub3.gons == 1 && !this.pregradas && (!this.vvod && this.knight != null) && (!this.bejit && this.knight.GetComponent<II_RICAR>().mertv1 == 0) || this.cub7.gons == 1 && this.knight != null && (!this.pregradas && !this.vvod && !this.bejit && this.knight.GetComponent<II_RICAR>().mertv1 == 0))
 				{
@@ -726,7 +726,7 @@ public class II_LUCHNIK : MonoBehaviour
 			}
 			// Between 1.5 and 5 units away from a target, the archer backs off toward cube5. ide
 			// stays set until the distance is between 8 and 15 again.
-			if ((double)this.dist < 5.0 && (double)this.dist > 1.5 && this.vragi != -1 && !this.vvod)
+			if (this.dist < 5f && this.dist > 1.5f && this.vragi != -1 && !this.vvod)
 			{
 				this.dist2 = Vector3.Distance(this.cube5.transform.position, base.transform.position);
 				this.nav.speed = 0.4f;
@@ -743,14 +743,14 @@ public class II_LUCHNIK : MonoBehaviour
 				this.ide = true;
 				this.povorot = false;
 			}
-			if ((double)this.dist < 15.0 && (double)this.dist > 8.0)
+			if (this.dist < 15f && this.dist > 8f)
 			{
 				this.ide = false;
 				this.cubon=5f;
 			}
 			// A target within 2 units triggers a roll, which costs 0.5 stamina. This needs at
 			// least 0.5 stamina, so a full bar allows two rolls back to back.
-			if ((double)this.dist <= 2.0 && (double)this.Vinos >= 0.5 && this.vragi != -1 && !this.vvod)
+			if (this.dist <= 2f && this.Vinos >= 0.5f && this.vragi != -1 && !this.vvod)
 			{
 				this.animator.SetTrigger("Roll");
 				this.cube5.transform.parent.rotation = new Quaternion(0f, 0f, 0f, 0f);
@@ -762,7 +762,7 @@ public class II_LUCHNIK : MonoBehaviour
 			if (this.cubon <= 0f)
 			{
 				this.cubon = 5f;
-				this.cube5.transform.parent.rotation = this.cube5.transform.parent.rotation * Quaternion.Euler(0f, (float) UnityEngine.Random.Range(-50, 50), 0f);
+				this.cube5.transform.parent.rotation = this.cube5.transform.parent.rotation * Quaternion.Euler(0f, UnityEngine.Random.Range(-50, 50), 0f);
 			}
 			// Standing in a Death trigger drains 0.1 HP per second, so full health lasts 10 s.
 			if (this.fire)
@@ -771,7 +771,7 @@ public class II_LUCHNIK : MonoBehaviour
 			}
 			// On death, movement, animation and UI are turned off, and mertv becomes id. The bow
 			// is dropped only if it is drawn, not stowed.
-			if ((double)this.HP <= 0.0 && this.mertv == 0)
+			if (this.HP <= 0f && this.mertv == 0)
 			{
 				this.gameObject.GetComponent<CharacterController>().enabled = false;
 				this.gameObject.GetComponent<Animator>().enabled = false;
@@ -900,7 +900,7 @@ public class II_LUCHNIK : MonoBehaviour
 	{
 		// The archer aims only in shooting range, in view, not retreating, not swimming, and not
 		// mid-roll. Player aim takes priority unless zan2 is set.
-		if ((double)this.dist > 5.0 && (!this.pregrada && !this.ide) && (!this.vvod && (double)this.dist <= 20.0) && this.mertv == 0 && !this.animator.GetCurrentAnimatorStateInfo(0).IsName("stand_to_roll"))
+		if (this.dist > 5f && (!this.pregrada && !this.ide) && (!this.vvod && this.dist <= 20f) && this.mertv == 0 && !this.animator.GetCurrentAnimatorStateInfo(0).IsName("stand_to_roll"))
 		{
 				if (this.zan1 && !this.zan2)
 				{
@@ -910,7 +910,7 @@ public class II_LUCHNIK : MonoBehaviour
 					vector.y = 0f;
 					// Under 0.1 units of horizontal offset, LookRotation has no usable direction,
 					// so turning is skipped.
-					if ((double)vector.magnitude < 0.1)
+					if (vector.magnitude < 0.1)
 					{
 						this.chest.rotation = this.chest.rotation * Quaternion.Euler(new Vector3(0f, 0f, 0f));
 					}
@@ -926,7 +926,7 @@ public class II_LUCHNIK : MonoBehaviour
 				{
 					Vector3 vector2 = this.knight.transform.position - base.transform.position;
 					vector2.y = 0f;
-					if ((double)vector2.magnitude < 0.1)
+					if (vector2.magnitude < 0.1)
 					{
 						this.chest.rotation = this.chest.rotation * Quaternion.Euler(new Vector3(0f, 0f, 0f));
 					}
