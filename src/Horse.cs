@@ -957,9 +957,9 @@ public class Horse : MonoBehaviour {
 				}
 				// If the rider stands within 0.1 of cb on the ground plane, the rest of the frame
 				// is skipped, including dismounting, movement and gravity.
-				var da = cb.transform.position - player.transform.position;
-				da.y = 0;
-				if (da.magnitude < 0.1)
+				var direction = cb.transform.position - player.transform.position;
+				direction.y = 0;
+				if (direction.magnitude < 0.1)
 					return;
 
 

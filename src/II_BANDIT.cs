@@ -1088,36 +1088,36 @@ public class II_BANDIT : MonoBehaviour
                     // Height is removed so the bandit turns only around the vertical axis. Very
                     // close targets are skipped, which keeps LookRotation from getting a near-zero
                     // vector.
-                    var distances = player.transform.position - transform.position;
-                    distances.y = 0;
+                    var direction = player.transform.position - transform.position;
+                    direction.y = 0;
 
-                    if (distances.magnitude < 0.1)
+                    if (direction.magnitude < 0.1)
                         return;
-                    transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(distances), 10 * Time.deltaTime);
+                    transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(direction), 10 * Time.deltaTime);
                 }
             }
             if (zan2 == true)
             {
                 if (knight != null)
                 {
-                    var distances = knight.transform.position - transform.position;
-                    distances.y = 0;
+                    var direction = knight.transform.position - transform.position;
+                    direction.y = 0;
 
-                    if (distances.magnitude < 0.1)
+                    if (direction.magnitude < 0.1)
                         return;
-                    transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(distances), 10 * Time.deltaTime);
+                    transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(direction), 10 * Time.deltaTime);
                 }
             }
         }
         // This branch runs even if the player is dead, unlike the knight case above.
         if (vragi == 0 && dist <= 2.5f && pregrada == false && mertv == 0)
         {
-            var distances = player.transform.position - transform.position;
-            distances.y = 0;
+            var direction = player.transform.position - transform.position;
+            direction.y = 0;
 
-            if (distances.magnitude < 0.1)
+            if (direction.magnitude < 0.1)
                 return;
-            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(distances), 10 * Time.deltaTime);
+            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(direction), 10 * Time.deltaTime);
         }
     }
     private float h;

@@ -906,17 +906,17 @@ public class II_LUCHNIK : MonoBehaviour
 				{
 					if (!this.player.GetComponent<gg_anim>().mertv)
 						{
-					Vector3 vector = this.player.transform.position - base.transform.position;
-					vector.y = 0f;
+					Vector3 direction = this.player.transform.position - base.transform.position;
+					direction.y = 0f;
 					// Under 0.1 units of horizontal offset, LookRotation has no usable direction,
 					// so turning is skipped.
-					if (vector.magnitude < 0.1)
+					if (direction.magnitude < 0.1)
 					{
 						this.chest.rotation = this.chest.rotation * Quaternion.Euler(new Vector3(0f, 0f, 0f));
 					}
 					else
 					{
-						base.transform.rotation = Quaternion.Slerp(base.transform.rotation, Quaternion.LookRotation(vector), 10f * Time.deltaTime);
+						base.transform.rotation = Quaternion.Slerp(base.transform.rotation, Quaternion.LookRotation(direction), 10f * Time.deltaTime);
 						this.chest.LookAt(this.players);
 						this.chest.rotation = this.chest.rotation * Quaternion.Euler(this.offset);
 					}
@@ -924,15 +924,15 @@ public class II_LUCHNIK : MonoBehaviour
 				}
 				else if (this.zan2 && this.knight != null)
 				{
-					Vector3 vector2 = this.knight.transform.position - base.transform.position;
-					vector2.y = 0f;
-					if (vector2.magnitude < 0.1)
+					Vector3 direction = this.knight.transform.position - base.transform.position;
+					direction.y = 0f;
+					if (direction.magnitude < 0.1)
 					{
 						this.chest.rotation = this.chest.rotation * Quaternion.Euler(new Vector3(0f, 0f, 0f));
 					}
 					else
 					{
-						base.transform.rotation = Quaternion.Slerp(base.transform.rotation, Quaternion.LookRotation(vector2), 10f * Time.deltaTime);
+						base.transform.rotation = Quaternion.Slerp(base.transform.rotation, Quaternion.LookRotation(direction), 10f * Time.deltaTime);
 						this.chest.LookAt(this.knight.transform);
 						this.chest.rotation = this.chest.rotation * Quaternion.Euler(this.offset);
 					}
@@ -1016,15 +1016,15 @@ public class II_LUCHNIK : MonoBehaviour
 			float dists = Vector3.Distance(this.player.transform.position, base.transform.position);
 			if (this.sel == 1)
 			{
-				RaycastHit raycastHit;
+				RaycastHit info;
 				// Crouch mode casts from a lower origin than standing mode. The ray is limited to
 				// the target distance, so anything beyond the player is not counted as an
 				// obstacle.
-				if (Physics.Raycast(base.transform.position + base.transform.up - new Vector3(0f, 0.2f, 0f), this.player.transform.position - base.transform.position, out raycastHit, dists, mask))
+				if (Physics.Raycast(base.transform.position + base.transform.up - new Vector3(0f, 0.2f, 0f), this.player.transform.position - base.transform.position, out info, dists, mask))
 				{
 					// A hit on a character, water, weapon or any listed tag does not count as
 					// cover. Any other collider sets pregrada.
-					if (raycastHit.collider.tag == "Player" || raycastHit.collider.tag == "Bandit" || raycastHit.collider.tag == "Knight" || (raycastHit.collider.tag == "Krov" || raycastHit.collider.tag == "Water") || (raycastHit.collider.tag == "Leviy" || raycastHit.collider.tag == "DCT" || (raycastHit.collider.tag == "Zonavih" || raycastHit.collider.tag == "Sand")) || (raycastHit.collider.tag == "Ruka" || raycastHit.collider.tag == "Rukaprikrep" || (raycastHit.collider.tag == "Water1" || raycastHit.collider.tag == "Sword")))
+					if (info.collider.tag == "Player" || info.collider.tag == "Bandit" || info.collider.tag == "Knight" || (info.collider.tag == "Krov" || info.collider.tag == "Water") || (info.collider.tag == "Leviy" || info.collider.tag == "DCT" || (info.collider.tag == "Zonavih" || info.collider.tag == "Sand")) || (info.collider.tag == "Ruka" || info.collider.tag == "Rukaprikrep" || (info.collider.tag == "Water1" || info.collider.tag == "Sword")))
 					{
 						this.pregrada = false;
 					}
@@ -1040,10 +1040,10 @@ public class II_LUCHNIK : MonoBehaviour
 			}
 			else
 			{
-				RaycastHit raycastHit;
-				if (Physics.Raycast(base.transform.position + base.transform.up + base.transform.up, this.player.transform.position - base.transform.position, out raycastHit, dists, mask))
+				RaycastHit info;
+				if (Physics.Raycast(base.transform.position + base.transform.up + base.transform.up, this.player.transform.position - base.transform.position, out info, dists, mask))
 				{
-					if (raycastHit.collider.tag == "Player" || raycastHit.collider.tag == "Bandit" || raycastHit.collider.tag == "Knight" || (raycastHit.collider.tag == "Krov" || raycastHit.collider.tag == "Water") || (raycastHit.collider.tag == "Leviy" || raycastHit.collider.tag == "DCT" || (raycastHit.collider.tag == "Zonavih" || raycastHit.collider.tag == "Sand")) || (raycastHit.collider.tag == "Ruka" || raycastHit.collider.tag == "Rukaprikrep" || (raycastHit.collider.tag == "Water1" || raycastHit.collider.tag == "Sword")))
+					if (info.collider.tag == "Player" || info.collider.tag == "Bandit" || info.collider.tag == "Knight" || (info.collider.tag == "Krov" || info.collider.tag == "Water") || (info.collider.tag == "Leviy" || info.collider.tag == "DCT" || (info.collider.tag == "Zonavih" || info.collider.tag == "Sand")) || (info.collider.tag == "Ruka" || info.collider.tag == "Rukaprikrep" || (info.collider.tag == "Water1" || info.collider.tag == "Sword")))
 					{
 						this.pregrada = false;
 					}
@@ -1061,11 +1061,11 @@ public class II_LUCHNIK : MonoBehaviour
 				// value when knight is null.
 				if (this.knight!=null)
 				{
-				RaycastHit raycastHit;
+				RaycastHit info;
 				float dists2 = Vector3.Distance(this.knight.transform.position, base.transform.position);
-				if (Physics.Raycast(base.transform.position + base.transform.up + base.transform.up, this.knight.transform.position - base.transform.position, out raycastHit, dists2, masks))
+				if (Physics.Raycast(base.transform.position + base.transform.up + base.transform.up, this.knight.transform.position - base.transform.position, out info, dists2, masks))
 				{
-					if (raycastHit.collider.tag == "Knight" || raycastHit.collider.tag == "Bandit" || raycastHit.collider.tag == "Player" || (raycastHit.collider.tag == "Krov" || raycastHit.collider.tag == "Water") || (raycastHit.collider.tag == "Leviy" || raycastHit.collider.tag == "DCT" || (raycastHit.collider.tag == "Zonavih" || raycastHit.collider.tag == "Sand")) || (raycastHit.collider.tag == "Ruka" || raycastHit.collider.tag == "Rukaprikrep" || (raycastHit.collider.tag == "Water1" || raycastHit.collider.tag == "Sword")))
+					if (info.collider.tag == "Knight" || info.collider.tag == "Bandit" || info.collider.tag == "Player" || (info.collider.tag == "Krov" || info.collider.tag == "Water") || (info.collider.tag == "Leviy" || info.collider.tag == "DCT" || (info.collider.tag == "Zonavih" || info.collider.tag == "Sand")) || (info.collider.tag == "Ruka" || info.collider.tag == "Rukaprikrep" || (info.collider.tag == "Water1" || info.collider.tag == "Sword")))
 					{
 						this.pregradas = false;
 					}

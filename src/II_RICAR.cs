@@ -187,8 +187,8 @@ public class II_RICAR : MonoBehaviour {
 			// mask lies within 1 unit behind it. The counter is cleared either way.
 			if(udari >= 2 && !vvod){
 				RaycastHit hit;
-				int layersmaskLand4 = 95232;
-				if (!Physics.Raycast (transform.position + Vector3.up * 1f, -transform.forward, out hit, 1, layersmaskLand4)) {
+				int mask = 95232;
+				if (!Physics.Raycast (transform.position + Vector3.up * 1f, -transform.forward, out hit, 1, mask)) {
 					nav.speed = 0;
 					animator.SetTrigger("Otkat");
 				}

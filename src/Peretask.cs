@@ -145,8 +145,8 @@ public class Peretask : MonoBehaviour {
 		if (rotate) {
 			// Turns toward the body by at most 10 radians per second this frame. At 60 fps, that
 			// is about 0.17 radians per frame.
-			Vector3 q = Vector3.RotateTowards (player.transform.forward, this.transform.position - player.transform.position, 10f * Time.deltaTime, 0.0F);
-			Quaternion targetRot = Quaternion.LookRotation (q);
+			Vector3 newDirection = Vector3.RotateTowards (player.transform.forward, this.transform.position - player.transform.position, 10f * Time.deltaTime, 0.0F);
+			Quaternion targetRot = Quaternion.LookRotation (newDirection);
 			// The player keeps turning and walking until the rotation y difference is within 0.07
 			// (the player's rotation taken with the sign that faces targetRot, as q and -q are the
 			// same turn) and the player is within 1 unit of the body.
