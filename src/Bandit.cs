@@ -170,9 +170,6 @@ public class Bandit : MonoBehaviour {
 			 
 			 
 			
-			int mertvs = ob.GetComponent<II_BANDIT> ().mertv;	
-			float HPe = ob.GetComponent<II_BANDIT> ().HP ;	
-			float vinoos = ob.GetComponent<II_BANDIT> ().Vinos ;	
 			int neyss;
 			if (ob.GetComponent<II_BANDIT> ().neytral) {
 				neyss = 1;		
@@ -190,13 +187,13 @@ public class Bandit : MonoBehaviour {
 
 
 					
-				PlayerPrefs.SetInt ("Mertvd" + ob.GetComponent<II_BANDIT> ().id, mertvs);	
+				PlayerPrefs.SetInt ("Mertvd" + ob.GetComponent<II_BANDIT> ().id, ob.GetComponent<II_BANDIT> ().mertv);	
 				PlayerPrefs.SetInt ("Neytrald" + ob.GetComponent<II_BANDIT> ().id, neyss);
-				PlayerPrefs.SetFloat ("HPd" + ob.GetComponent<II_BANDIT> ().id, HPe);		
+				PlayerPrefs.SetFloat ("HPd" + ob.GetComponent<II_BANDIT> ().id, ob.GetComponent<II_BANDIT> ().HP);		
 			if (ob.GetComponent<II_BANDIT> ().pat.Length>1) {
 				PlayerPrefs.SetInt ("Putid" + ob.GetComponent<II_BANDIT> ().id,ob.GetComponent<II_BANDIT> ().puti);
 					}
-				PlayerPrefs.SetFloat ("Vinosd" + ob.GetComponent<II_BANDIT> ().id, vinoos);		
+				PlayerPrefs.SetFloat ("Vinosd" + ob.GetComponent<II_BANDIT> ().id, ob.GetComponent<II_BANDIT> ().Vinos);		
 				
 				PlayerPrefs.SetFloat ("PositionXd" + ob.GetComponent<II_BANDIT> ().id, ob.transform.position.x);
 				PlayerPrefs.SetFloat ("PositionYd" + ob.GetComponent<II_BANDIT> ().id, ob.transform.position.y);

@@ -362,15 +362,11 @@ public class Changehoursofday : MonoBehaviour
         }
         if (CnInputManager.GetButtonDown("Savesd"))
         {
-            float jas = h;
-            float minuta = m;
-            float vreme = currentTime;
+                    PlayerPrefs.SetFloat("Hour1:", h);
 
-                    PlayerPrefs.SetFloat("Hour1:", jas);
+                    PlayerPrefs.SetFloat("Minute1:", m);
 
-                    PlayerPrefs.SetFloat("Minute1:", minuta);
-
-                    PlayerPrefs.SetFloat("Currenttime1:", vreme);
+                    PlayerPrefs.SetFloat("Currenttime1:", currentTime);
 
 
                     PlayerPrefs.Save();

@@ -108,13 +108,8 @@ public class Luchnik : MonoBehaviour
 		}
 
 		if (CnControls.CnInputManager.GetButtonDown("Savesd")){
-			int mert, neytr,puti;
-			float hp, viosnos;
-			// Values are read before the active check but only written while active; inactive
-			// enemies save only Mertvg = id.
-			mert = ob.GetComponent<II_LUCHNIK> ().mertv;
-			hp = ob.GetComponent<II_LUCHNIK> ().HP;
-			viosnos=ob.GetComponent<II_LUCHNIK> ().Vinos;
+			int neytr;
+			// Inactive enemies save only Mertvg = id.
 			if (ob.GetComponent<II_LUCHNIK> ().neytral)
 				neytr = 1;
 			else
@@ -122,13 +117,13 @@ public class Luchnik : MonoBehaviour
 
 			if (ob.activeInHierarchy) {
 
-				PlayerPrefs.SetInt ("Mertvg"+ob.GetComponent<II_LUCHNIK>().id, mert);
+				PlayerPrefs.SetInt ("Mertvg"+ob.GetComponent<II_LUCHNIK>().id, ob.GetComponent<II_LUCHNIK>().mertv);
 				PlayerPrefs.SetInt ("Neytralg"+ob.GetComponent<II_LUCHNIK>().id, neytr);
 				if(ob.GetComponent<II_LUCHNIK>().pat.Length>1)
 					PlayerPrefs.SetInt("Putg"+ob.GetComponent<II_LUCHNIK>().id, ob.GetComponent<II_LUCHNIK>().puti);
 
-				PlayerPrefs.SetFloat ("HPg"+ob.GetComponent<II_LUCHNIK>().id, hp);
-				PlayerPrefs.SetFloat ("Vinosg"+ob.GetComponent<II_LUCHNIK>().id, viosnos);
+				PlayerPrefs.SetFloat ("HPg"+ob.GetComponent<II_LUCHNIK>().id, ob.GetComponent<II_LUCHNIK>().HP);
+				PlayerPrefs.SetFloat ("Vinosg"+ob.GetComponent<II_LUCHNIK>().id, ob.GetComponent<II_LUCHNIK>().Vinos);
 				PlayerPrefs.SetFloat ("PositionXg"+ob.GetComponent<II_LUCHNIK>().id, ob.transform.position.x);
 				PlayerPrefs.SetFloat ("PositionYg"+ob.GetComponent<II_LUCHNIK>().id, ob.transform.position.y);
 				PlayerPrefs.SetFloat ("PositionZg"+ob.GetComponent<II_LUCHNIK>().id, ob.transform.position.z);

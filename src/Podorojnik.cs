@@ -127,17 +127,10 @@ public class Podorojnik : MonoBehaviour {
 			PlayerPrefs.Save();
 		}
 		if(CnInputManager.GetButtonDown("Savesd")){
-			// These copies hold the same values written straight to the first slot; the second
-			// slot only differs in key names.
-			int ag=aga;
-			int pd=pod;
+			PlayerPrefs.SetInt("Agap1:"+num,aga);
+			PlayerPrefs.SetInt("Podp1:"+num,pod);
 
-			float tm1=time;
-
-			PlayerPrefs.SetInt("Agap1:"+num,ag);
-			PlayerPrefs.SetInt("Podp1:"+num,pd);
-
-			PlayerPrefs.SetFloat("Timep1:"+num,tm1);
+			PlayerPrefs.SetFloat("Timep1:"+num,time);
 
 			PlayerPrefs.Save();
 		}

@@ -75,7 +75,6 @@ public class Ricar : MonoBehaviour {
 
 		//Сохранялка
 		if(CnInputManager.GetButtonDown("Saves")){
-			int mrt=ob.GetComponent<II_RICAR>().mertv1;
 
 			if(!ob.GetComponent<II_RICAR>().attak){
 				attak=0;
@@ -86,7 +85,7 @@ public class Ricar : MonoBehaviour {
 			// An inactive knight gets only the death marker, Mertvs set to id1, so a load hides
 			// it.
 			if(ob.activeInHierarchy){
-				PlayerPrefs.SetInt("Mertvs"+ob.GetComponent<II_RICAR>().id1,mrt);
+				PlayerPrefs.SetInt("Mertvs"+ob.GetComponent<II_RICAR>().id1,ob.GetComponent<II_RICAR>().mertv1);
 				if(ob.GetComponent<II_RICAR>().pat.Length>1){
 				PlayerPrefs.SetInt("Put"+ob.GetComponent<II_RICAR>().id1,ob.GetComponent<II_RICAR>().puti);
 				}
@@ -106,7 +105,6 @@ public class Ricar : MonoBehaviour {
 		}
 		if(CnInputManager.GetButtonDown("Savesd")){
 			// Same as the first slot, but with the "f" and "2" keys.
-			int mrt2=ob.GetComponent<II_RICAR>().mertv1;
 
 			if(!ob.GetComponent<II_RICAR>().attak){
 				attak2=0;
@@ -115,7 +113,7 @@ public class Ricar : MonoBehaviour {
 				attak2=1;
 			}
 			if(ob.activeInHierarchy){
-				PlayerPrefs.SetInt("Mertvf"+ob.GetComponent<II_RICAR>().id1,mrt2);
+				PlayerPrefs.SetInt("Mertvf"+ob.GetComponent<II_RICAR>().id1,ob.GetComponent<II_RICAR>().mertv1);
 				PlayerPrefs.SetInt("Attak2"+ob.GetComponent<II_RICAR>().id1,attak2);
 				if(ob.GetComponent<II_RICAR>().pat.Length>1){
 				PlayerPrefs.SetInt("Putf"+ob.GetComponent<II_RICAR>().id1,ob.GetComponent<II_RICAR>().puti);
