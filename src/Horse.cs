@@ -132,7 +132,6 @@ public class Horse : MonoBehaviour {
 	public float povorot;
 
 
-	private float izm;
 
 	private bool sda = false;
 
@@ -950,8 +949,7 @@ public class Horse : MonoBehaviour {
 				// plus viso.
 				if (sda == true && prig == false) {
 
-					izm = horse.transform.position.y + viso;
-					player.transform.position = new Vector3 (player.transform.position.x, izm, player.transform.position.z);
+					player.transform.position = new Vector3 (player.transform.position.x, horse.transform.position.y + viso, player.transform.position.z);
 
 
 				}

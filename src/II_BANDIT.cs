@@ -392,7 +392,7 @@ public class II_BANDIT : MonoBehaviour
                             // A copy of poter is dropped at the target's last position. The agent
                             // heads for poter's own position at that moment, so where it actually
                             // goes depends on where poter was.
-                            GameObject patch = Instantiate(poter, player.transform.position, player.transform.rotation);
+                            Instantiate(poter, player.transform.position, player.transform.rotation);
                         }
                         // This dereferences knight without a null check, so vragi must never be 1
                         // while knight is null.
@@ -406,7 +406,7 @@ public class II_BANDIT : MonoBehaviour
                                 poter.GetComponent<Presledov>().vrag = gameObject;
                                 nav.SetDestination(poter.gameObject.transform.position);
                                 bejit = true;
-                                GameObject patch = Instantiate(poter, knight.transform.position, knight.transform.rotation);
+                                Instantiate(poter, knight.transform.position, knight.transform.rotation);
                             }
                         }
                         zan = false;
@@ -437,7 +437,7 @@ public class II_BANDIT : MonoBehaviour
                             nav.speed = 0.4f;
                             animator.SetTrigger("Run");
                             poter.GetComponent<Presledov>().vrag = gameObject;
-                            GameObject patch = Instantiate(poter, player.transform.position, player.transform.rotation);
+                            Instantiate(poter, player.transform.position, player.transform.rotation);
                         }
                         if (vragi == 1)
                         {
@@ -448,7 +448,7 @@ public class II_BANDIT : MonoBehaviour
                                 nav.speed = 0.4f;
                                 animator.SetTrigger("Run");
                                 poter.GetComponent<Presledov>().vrag = gameObject;
-                                GameObject patch = Instantiate(poter, knight.transform.position, knight.transform.rotation);
+                                Instantiate(poter, knight.transform.position, knight.transform.rotation);
                             }
                         }
                         // After setting 0.4 for the chase to the marker, speed is set back to 0 in
@@ -517,7 +517,7 @@ public class II_BANDIT : MonoBehaviour
                     nav.SetDestination(poter.gameObject.transform.position);
                     poter.GetComponent<Presledov>().vrag = gameObject;
                     bejit = true;
-                    GameObject patch = Instantiate(poter, player.transform.position, player.transform.rotation);
+                    Instantiate(poter, player.transform.position, player.transform.rotation);
                     vragi = -1;
                 }
                 zan = false;
@@ -611,7 +611,7 @@ public class II_BANDIT : MonoBehaviour
                             poter.SetActive(true);
                             nav.SetDestination(poter.gameObject.transform.position);
                             poter.GetComponent<Presledov>().vrag = gameObject;
-                            GameObject patch = Instantiate(poter, player.transform.position, player.transform.rotation);
+                            Instantiate(poter, player.transform.position, player.transform.rotation);
                             nav.speed = 0.4f;
                             animator.SetTrigger("Run");
                             vragi = -1;
@@ -658,7 +658,7 @@ public class II_BANDIT : MonoBehaviour
                                 poter.SetActive(true);
                                 nav.SetDestination(poter.gameObject.transform.position);
                                 poter.GetComponent<Presledov>().vrag = gameObject;
-                                GameObject patch = Instantiate(poter, player.transform.position, player.transform.rotation);
+                                Instantiate(poter, player.transform.position, player.transform.rotation);
                                 nav.speed = 0.4f;
                                 animator.SetTrigger("Run");
                                 vragi = -1;
@@ -704,7 +704,7 @@ public class II_BANDIT : MonoBehaviour
                         poter.GetComponent<Presledov>().vrag = gameObject;
                         nav.speed = 0.4f;
                         animator.SetTrigger("Run");
-                        GameObject patch = Instantiate(poter, knight.transform.position, knight.transform.rotation);
+                        Instantiate(poter, knight.transform.position, knight.transform.rotation);
                         vragi = -1;
                         bejit = true;
                         pomoh = false;
