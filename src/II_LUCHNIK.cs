@@ -912,7 +912,7 @@ public class II_LUCHNIK : MonoBehaviour
 					// so turning is skipped.
 					if (direction.magnitude < 0.1)
 					{
-						this.chest.rotation = this.chest.rotation * Quaternion.Euler(new Vector3(0f, 0f, 0f));
+						this.chest.rotation = this.chest.rotation * Quaternion.Euler(Vector3.zero);
 					}
 					else
 					{
@@ -928,7 +928,7 @@ public class II_LUCHNIK : MonoBehaviour
 					direction.y = 0f;
 					if (direction.magnitude < 0.1)
 					{
-						this.chest.rotation = this.chest.rotation * Quaternion.Euler(new Vector3(0f, 0f, 0f));
+						this.chest.rotation = this.chest.rotation * Quaternion.Euler(Vector3.zero);
 					}
 					else
 					{

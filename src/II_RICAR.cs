@@ -188,7 +188,7 @@ public class II_RICAR : MonoBehaviour {
 			if(udari >= 2 && !vvod){
 				RaycastHit hit;
 				int mask = 95232;
-				if (!Physics.Raycast (transform.position + Vector3.up * 1f, -transform.forward, out hit, 1, mask)) {
+				if (!Physics.Raycast (transform.position + Vector3.up, -transform.forward, out hit, 1, mask)) {
 					nav.speed = 0;
 					animator.SetTrigger("Otkat");
 				}

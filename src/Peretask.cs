@@ -83,7 +83,7 @@ public class Peretask : MonoBehaviour {
 					GetComponent<CharacterJoint>().connectedBody = Hips.GetComponent<Rigidbody> ();
 				}
 				transform.parent = Hips.transform;
-				transform.localPosition = new Vector3 (0, 0.0f, 0);
+				transform.localPosition = Vector3.zero;
 				// These are raw quaternion components passed to the constructor, not Euler angles
 				// in degrees.
 				transform.localRotation = new Quaternion (90, 0, 0, 0);
@@ -96,7 +96,7 @@ public class Peretask : MonoBehaviour {
 				transform.GetChild (2).localRotation = new Quaternion (-80, 100 - 50, 170 - 100, -100);
 				transform.GetChild (2).GetComponent<Rigidbody>().isKinematic = true;
 				transform.GetChild (0).GetChild (0).GetChild (1).GetChild (0).localRotation = new Quaternion (0.2f, 0, 0, 1);
-				transform.GetChild (0).GetChild (0).GetChild (1).localRotation = new Quaternion (0, 0, 0, 1f);
+				transform.GetChild (0).GetChild (0).GetChild (1).localRotation = Quaternion.identity;
 				// Neck keeps the head's local rotation from before the carry pose overwrites it.
 				// The drop branch puts it back, only once this pose was set (hand cleared).
 				Neck = gameObject.transform.GetChild(0).GetChild(0).GetChild(0).localRotation;
@@ -156,7 +156,7 @@ public class Peretask : MonoBehaviour {
 				// which closes 5% of the gap per frame.
 				player.transform.rotation = Quaternion.Slerp (player.transform.rotation, new Quaternion (player.transform.rotation.x, targetRot.y, player.transform.rotation.z, targetRot.w), Time.fixedDeltaTime * 500);
                 player.transform.position = Vector3.Lerp(player.transform.position, new Vector3(transform.position.x, player.transform.position.y, transform.position.z), Time.fixedDeltaTime * 2.5f);
-                player.GetComponent<gg_anim>().moveVector = new Vector3(0, 0, 1);
+                player.GetComponent<gg_anim>().moveVector = Vector3.forward;
 				if (!player.GetComponent<gg_anim> ().animator.GetCurrentAnimatorStateInfo (0).IsName ("Idle")) {
 					player.GetComponent<gg_anim> ().animator.SetTrigger ("Idle");
 				}
